@@ -198,6 +198,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 					(long) ( 0 ) ),
 
 					new KeyActionMappingsBase.ActionStateMapping(
+					FormattedLinkEditorAction.InsertLineBreak,
+					(long) ( 0 ),
+					(long) ( 0 ) ),
+
+					new KeyActionMappingsBase.ActionStateMapping(
 					FormattedLinkEditorAction.Left,
 					(long) ( 0 ),
 					(long) ( 0 ) ),
@@ -234,6 +239,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 					new KeyActionMappingsBase.ActionStateMapping(
 					FormattedLinkEditorAction.Right,
+					(long) ( 0 ),
+					(long) ( 0 ) ),
+
+					new KeyActionMappingsBase.ActionStateMapping(
+					FormattedLinkEditorAction.SelectAll,
 					(long) ( 0 ),
 					(long) ( 0 ) ),
 
