@@ -14,6 +14,13 @@ namespace Infragistics.Shared
 		#region Constructor
 
 		/// <summary>
+		/// Creates a new instance with no key.
+		/// </summary>
+		protected KeyedSubObjectBase()
+		{
+		}
+
+		/// <summary>
 		/// Creates a new instance with the given key.
 		/// </summary>
 		protected KeyedSubObjectBase( string key )

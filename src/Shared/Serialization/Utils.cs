@@ -14,11 +14,11 @@ namespace Infragistics.Shared.Serialization
 		}
 
 		/// <summary>
-		/// Returns true if the value is null or of a serializable type.
+		/// Returns true if there is a value and its type is serializable.
 		/// </summary>
 		public static bool IsSafelySerializable( object value )
 		{
-			return null == value || value.GetType().IsSerializable;
+			return null != value && value.GetType().IsSerializable;
 		}
 
 		/// <summary>
