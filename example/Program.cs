@@ -22,10 +22,21 @@ namespace Example
 	/// </summary>
 	public class MainForm : Form
 	{
+		private int clicks = 0;
+
 		public MainForm()
 		{
 			this.Text = "Example";
 			this.ClientSize = new Size( 640, 480 );
+
+			HostControl host = new HostControl();
+			host.Bounds = new Rectangle( 8, 8, 140, 48 );
+			Label clicked = new Label();
+			clicked.Bounds = new Rectangle( 156, 24, 200, 20 );
+			clicked.Text = "Cells clicked: 0";
+			host.CellClicked += ( sender, e ) => clicked.Text = "Cells clicked: " + ( ++this.clicks );
+			this.Controls.Add( host );
+			this.Controls.Add( clicked );
 		}
 	}
 }

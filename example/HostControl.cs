@@ -1,0 +1,147 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+
+namespace Example
+{
+	/// <summary>
+	/// The host control: its root element holds an image and check box glyph cells; clicking a
+	/// cell toggles it.
+	/// </summary>
+	public class HostControl : UltraControlBase
+	{
+		private HostRootElement root;
+
+		public HostControl()
+		{
+			this.BackColor = Color.White;
+			this.Glyphs = new CheckBoxGlyphInfo( CreateGlyphStrip() );
+		}
+
+		/// <summary>The glyphs the cells draw.</summary>
+		public CheckBoxGlyphInfo Glyphs { get; private set; }
+
+		/// <summary>Raised when a cell is clicked.</summary>
+		public event EventHandler CellClicked;
+
+		internal void OnCellClicked()
+		{
+			if ( null != this.CellClicked )
+				this.CellClicked( this, EventArgs.Empty );
+		}
+
+		protected override ControlUIElementBase ControlUIElement
+		{
+			get
+			{
+				if ( null == this.root )
+					this.root = new HostRootElement( this );
+
+				return this.root;
+			}
+		}
+
+		/// <summary>
+		/// Draws a glyph strip with the check box look of each state (5 columns, 3 rows).
+		/// </summary>
+		private static Bitmap CreateGlyphStrip()
+		{
+			Bitmap strip = new Bitmap( 80, 48 );
+
+			using ( Graphics g = Graphics.FromImage( strip ) )
+			{
+				g.Clear( SystemColors.Window );
+				ButtonState[] columns = { ButtonState.Inactive, ButtonState.Normal, ButtonState.Normal, ButtonState.Pushed, ButtonState.Pushed };
+				ButtonState[] rows = { ButtonState.Normal, ButtonState.Checked, ButtonState.Checked | ButtonState.Flat };
+
+				for ( int row = 0; row < 3; row++ )
+					for ( int col = 0; col < 5; col++ )
+						ControlPaint.DrawCheckBox( g, col * 16 + 1, row * 16 + 1, 14, 14, columns[ col ] | rows[ row ] );
+			}
+
+			return strip;
+		}
+	}
+
+	/// <summary>
+	/// The root element of the host control.
+	/// </summary>
+	internal class HostRootElement : ControlUIElementBase
+	{
+		private HostControl host;
+		private ImageUIElement picture;
+		private GlyphCellElement[] cells;
+
+		public HostRootElement( HostControl host ) : base( host, host )
+		{
+			this.host = host;
+		}
+
+		protected override void PositionChildElements()
+		{
+			if ( null == this.picture )
+			{
+				this.picture = new ImageUIElement( this, SystemIcons.Information.ToBitmap() );
+				this.picture.BorderStyle = UIElementBorderStyle.Solid;
+				this.cells = new GlyphCellElement[] { new GlyphCellElement( this, this.host ), new GlyphCellElement( this, this.host ), new GlyphCellElement( this, this.host ) };
+				this.cells[ 1 ].Checked = true;
+			}
+
+			this.ChildElements.Clear();
+			this.picture.Rect = new Rectangle( 4, 4, 40, 40 );
+			this.ChildElements.Add( this.picture );
+
+			for ( int i = 0; i < this.cells.Length; i++ )
+			{
+				this.cells[ i ].Rect = new Rectangle( 56 + i * 24, 16, 16, 16 );
+				this.ChildElements.Add( this.cells[ i ] );
+			}
+		}
+	}
+
+	/// <summary>
+	/// A check box cell drawn by the host's glyphs.
+	/// </summary>
+	internal class GlyphCellElement : UIElement
+	{
+		private HostControl host;
+		private bool hot;
+
+		public GlyphCellElement( UIElement parent, HostControl host ) : base( parent )
+		{
+			this.host = host;
+		}
+
+		public bool Checked { get; set; }
+
+		protected override void DrawForeground( ref UIElementDrawParams drawParams )
+		{
+			UIElementButtonState state = this.Checked ? UIElementButtonState.StateButtonDown : UIElementButtonState.None;
+
+			if ( this.hot )
+				state |= UIElementButtonState.MouseOver;
+
+			this.host.Glyphs.DrawGlyph( drawParams.Graphics, this.Rect, state );
+		}
+
+		protected override void OnMouseEnter()
+		{
+			this.hot = true;
+			this.Invalidate();
+		}
+
+		protected override void OnMouseLeave()
+		{
+			this.hot = false;
+			this.Invalidate();
+		}
+
+		protected override void OnClick()
+		{
+			this.Checked = ! this.Checked;
+			this.Invalidate();
+			this.host.OnCellClicked();
+		}
+	}
+}

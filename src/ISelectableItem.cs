@@ -1,0 +1,9 @@
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// An item that can be selected in a control.
+	/// </summary>
+	public interface ISelectableItem
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// Lets a caller change the elements a control creates.
+	/// </summary>
+	public interface IUIElementCreationFilter
+	{
+	}
+}
