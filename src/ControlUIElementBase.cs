@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
+using Infragistics.Win.AppStyling;
+
 namespace Infragistics.Win
 {
 	/// <summary>
@@ -95,6 +97,14 @@ namespace Infragistics.Win
 		public IUltraControl UltraControl
 		{
 			get { return this.ultraControl; }
+		}
+
+		/// <summary>
+		/// The component role that styles the control, or null.
+		/// </summary>
+		public ComponentRole ComponentRole
+		{
+			get { return null != this.ultraControl ? this.ultraControl.ComponentRole : null; }
 		}
 
 		/// <summary>

@@ -1,5 +1,7 @@
 using System.Windows.Forms;
 
+using Infragistics.Win.AppStyling;
+
 namespace Infragistics.Win
 {
 	/// <summary>
@@ -27,6 +29,9 @@ namespace Infragistics.Win
 
 		/// <summary>The cursor shown where no element sets one.</summary>
 		Cursor DefaultCursor { get; }
+
+		/// <summary>The component role that styles the control, or null.</summary>
+		ComponentRole ComponentRole { get; }
 
 		/// <summary>Raises the control's MouseEnterElement event.</summary>
 		void FireMouseEnterElement( UIElementEventArgs e );

@@ -5,10 +5,10 @@ namespace Infragistics.Win
 	/// </summary>
 	public enum UIElementButtonStyle
 	{
-		/// <summary>Taken from the resolved settings.</summary>
-		Default,
-		/// <summary>A standard button.</summary>
-		Standard,
+		/// <summary>Taken from the resolved settings; Standard if nothing sets it.</summary>
+		Default = 0,
+		/// <summary>A standard button (the same value as Default).</summary>
+		Standard = Default,
 		/// <summary>A button.</summary>
 		Button,
 		/// <summary>A three-dimensional button.</summary>

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Infragistics.Shared;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win
 {
@@ -88,6 +89,14 @@ namespace Infragistics.Win
 		/// The root element of the control.
 		/// </summary>
 		protected abstract ControlUIElementBase ControlUIElement { get; }
+
+		/// <summary>
+		/// The component role that styles the control; none by default.
+		/// </summary>
+		protected virtual ComponentRole ComponentRole
+		{
+			get { return null; }
+		}
 
 		/// <summary>
 		/// The cursor of the element under the mouse, else the control's own.
@@ -291,6 +300,11 @@ namespace Infragistics.Win
 		Cursor IUltraControl.DefaultCursor
 		{
 			get { return base.Cursor; }
+		}
+
+		ComponentRole IUltraControl.ComponentRole
+		{
+			get { return this.ComponentRole; }
 		}
 
 		void IUltraControl.FireMouseEnterElement( UIElementEventArgs e )

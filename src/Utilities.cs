@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Infragistics.Win
@@ -10,6 +11,15 @@ namespace Infragistics.Win
 	{
 		private Utilities()
 		{
+		}
+
+		/// <summary>
+		/// Throws an InvalidEnumArgumentException if the value is not a member of its enum.
+		/// </summary>
+		public static void VerifyEnumIsValid( Enum value, string argumentName )
+		{
+			if ( ! Enum.IsDefined( value.GetType(), value ) )
+				throw new InvalidEnumArgumentException( argumentName, Convert.ToInt32( value ), value.GetType() );
 		}
 
 		/// <summary>

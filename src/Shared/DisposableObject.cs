@@ -50,7 +50,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Throws an ObjectDisposedException if the object has been disposed.
 		/// </summary>
-		protected void VerifyNotDisposed()
+		protected internal void VerifyNotDisposed()
 		{
 			if ( this.disposed )
 				throw new ObjectDisposedException( this.GetType().Name );

@@ -1,6 +1,5 @@
 using System;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.AppStyling.Utils;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.AppStyling.Runtime
