@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.AppStyling;
 
 namespace Example
 {
@@ -12,6 +13,7 @@ namespace Example
 	public class HostControl : UltraControlBase
 	{
 		private HostRootElement root;
+		private UltraControlRole role;
 
 		public HostControl()
 		{
@@ -29,6 +31,25 @@ namespace Example
 		{
 			if ( null != this.CellClicked )
 				this.CellClicked( this, EventArgs.Empty );
+		}
+
+		/// <summary>
+		/// The component role "HostControl"; its role "HostArea" gives the back color.
+		/// </summary>
+		protected override ComponentRole ComponentRole
+		{
+			get
+			{
+				if ( null == this.role )
+					this.role = new UltraControlRole( this, "HostControl" );
+
+				return this.role;
+			}
+		}
+
+		internal UIRole AreaRole
+		{
+			get { return this.ComponentRole.GetRole( "HostArea" ); }
 		}
 
 		protected override ControlUIElementBase ControlUIElement
@@ -76,6 +97,12 @@ namespace Example
 		public HostRootElement( HostControl host ) : base( host, host )
 		{
 			this.host = host;
+		}
+
+		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+		{
+			this.host.AreaRole.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
+			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 
 		protected override void PositionChildElements()

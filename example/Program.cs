@@ -9,9 +9,15 @@ namespace Example
 	/// </summary>
 	public static class Program
 	{
+		/// <summary>
+		/// Starts the example; an optional argument names a style library to load.
+		/// </summary>
 		[STAThread]
-		public static void Main()
+		public static void Main( string[] args )
 		{
+			if ( args.Length > 0 )
+				Infragistics.Win.AppStyling.StyleManager.Load( args[ 0 ] );
+
 			Application.EnableVisualStyles();
 			Application.Run( new MainForm() );
 		}
