@@ -59,7 +59,7 @@ namespace Win.Tests
 			"<styleLibrary>" +
 			"<styleSets defaultStyleSet='Blue'>" +
 			"<styleSet name='Base' useFlatMode='True'>" +
-			"<styles><style role='TestButton'><state name='Normal' borderColor='Black'/></style></styles>" +
+			"<styles><style role='TestButton'><state name='Normal' borderColor='Black' backColor='Gray'/></style></styles>" +
 			"</styleSet>" +
 			"<styleSet name='Blue' basedOn='Base' viewStyle='Office2007'>" +
 			"<componentStyles><componentStyle name='TestHost' useOsThemes='False'><properties><property name='Size'>12</property></properties></componentStyle></componentStyles>" +
@@ -166,7 +166,7 @@ namespace Win.Tests
 			{
 				named.StyleSetName = "Base";
 				Assert.Equal( Color.Black, Resolve( named.GetRole( "TestButton" ), RoleState.Normal ).BorderColor );
-				Assert.False( Resolve( named.GetRole( "TestButton" ), RoleState.Normal ).HasPropertyBeenSet( AppearancePropFlags.BackColor ) );
+				Assert.Equal( Color.Gray, Resolve( named.GetRole( "TestButton" ), RoleState.Normal ).BackColor );
 				Assert.Equal( "Blue", targeted.StyleSetNameResolved );
 			}
 		}
