@@ -28,6 +28,18 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Returns how far a button's image moves in the given state: one pixel right and down
+		/// while a push button is pressed, or a state button is down.
+		/// </summary>
+		internal static Size GetButtonImageOffset( UIElementButtonState buttonState, UIElementButtonStyle buttonStyle, UIElementButtonType buttonType )
+		{
+			bool pressed = UIElementButtonState.MouseDownAndOver == ( buttonState & UIElementButtonState.MouseDownAndOver ) ||
+				( UIElementButtonType.StateButton == buttonType && 0 != ( buttonState & UIElementButtonState.StateButtonDown ) );
+
+			return pressed && UIElementButtonStyle.FlatBorderless != buttonStyle ? new Size( 1, 1 ) : Size.Empty;
+		}
+
+		/// <summary>
 		/// Returns the cached pen of the given kind and color. The pen is shared: callers must not
 		/// dispose or change it.
 		/// </summary>

@@ -73,6 +73,18 @@ namespace Infragistics.Win
 
 		#endregion //AdjustHAlign / AdjustVAlign
 
+		#region LightLight
+
+		/// <summary>
+		/// Returns a much lighter shade of the color.
+		/// </summary>
+		public static Color LightLight( Color color )
+		{
+			return ControlPaint.LightLight( color );
+		}
+
+		#endregion //LightLight
+
 		#region DrawImage
 
 		/// <summary>

@@ -235,7 +235,7 @@ namespace Infragistics.Win
 		/// <returns>The accessible object for this element, or null if the parent element is not available.</returns>
 		protected virtual AccessibleObject CreateAccessibilityInstance( )
 		{
-			Infragistics.Win.UltraWinTabs.TabScrollButtonUIElement parent = (Infragistics.Win.UltraWinTabs.TabScrollButtonUIElement)this.parentElement;
+			Infragistics.Win.UltraWinTabs.TabScrollButtonUIElement parent = this.parentElement as Infragistics.Win.UltraWinTabs.TabScrollButtonUIElement;
 
 			if (parent == null)
 				return null;

@@ -34,6 +34,7 @@ namespace Infragistics.Win
 		private AccessibleObject accessibilityInstance = null;
 		private bool isDrawing = false;
 		private bool disposed = false;
+		private bool enabled = true;
 
 		#endregion //Member Variables
 
@@ -242,11 +243,12 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// Returns true if the element is enabled: it and all its ancestors are.
+		/// Gets or sets whether the element is enabled; it is only while all its ancestors are.
 		/// </summary>
 		public virtual bool Enabled
 		{
-			get { return null == this.parentElement || this.parentElement.Enabled; }
+			get { return this.enabled && ( null == this.parentElement || this.parentElement.Enabled ); }
+			set { this.enabled = value; }
 		}
 
 		/// <summary>

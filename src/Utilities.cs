@@ -14,6 +14,14 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Returns true if the property is requested and the appearance does not set it yet.
+		/// </summary>
+		public static bool ShouldSetAppearanceProperty( ref AppearanceData appearance, ref AppearancePropFlags requestedProps, AppearancePropFlags property )
+		{
+			return 0 != ( requestedProps & property ) && ! appearance.HasPropertyBeenSet( property );
+		}
+
+		/// <summary>
 		/// Throws an InvalidEnumArgumentException if the value is not a member of its enum.
 		/// </summary>
 		public static void VerifyEnumIsValid( Enum value, string argumentName )

@@ -164,6 +164,20 @@ namespace Infragistics.Win.AppStyling
 		}
 
 		/// <summary>
+		/// Returns the button style of an element: the component role of its control weighed
+		/// against the control's value by the role's resolution order; the final default if
+		/// neither sets one.
+		/// </summary>
+		internal static UIElementButtonStyle GetResolvedButtonStyle( UIElement element, UIElementButtonStyle controlValue, UIElementButtonStyle finalDefaultValue )
+		{
+			IUltraControl control = element.Control as IUltraControl;
+			ComponentRole role = null != control ? control.ComponentRole : null;
+
+			return (UIElementButtonStyle)CalculateResolvedValue( null != role ? role.ResolutionOrder : ResolutionOrder.ControlOnly,
+				null != role ? (object)role.ButtonStyle : null, controlValue, UIElementButtonStyle.Default, finalDefaultValue );
+		}
+
+		/// <summary>
 		/// Returns the registered property with the given name, or null.
 		/// </summary>
 		internal static AppStyleProperty FindProperty( string propertyName, AppStyleProperty[] properties )

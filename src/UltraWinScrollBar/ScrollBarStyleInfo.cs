@@ -3,8 +3,8 @@ using System.Windows.Forms;
 using base_Appearance = Infragistics.Win.Appearance;
 using base_AppearancePropFlags = Infragistics.Win.AppearancePropFlags;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinScrollBar.Design;
 using Infragistics.Win.AppStyling;
+using ColorScheme = Infragistics.Win.Office2007ColorScheme;
 
 namespace Infragistics.Win.UltraWinScrollBar
 {
