@@ -27,6 +27,20 @@ namespace Example
 		/// <summary>Raised when a cell is clicked.</summary>
 		public event EventHandler CellClicked;
 
+		/// <summary>The number the spin buttons change.</summary>
+		public int Number { get; private set; }
+
+		/// <summary>Raised when the spin buttons change the number.</summary>
+		public event EventHandler NumberChanged;
+
+		internal void Spin( int delta )
+		{
+			this.Number += delta;
+
+			if ( null != this.NumberChanged )
+				this.NumberChanged( this, EventArgs.Empty );
+		}
+
 		internal void OnCellClicked()
 		{
 			if ( null != this.CellClicked )
@@ -93,6 +107,7 @@ namespace Example
 		private HostControl host;
 		private ImageUIElement picture;
 		private GlyphCellElement[] cells;
+		private NumberSpinElement spin;
 
 		public HostRootElement( HostControl host ) : base( host, host )
 		{
@@ -113,6 +128,7 @@ namespace Example
 				this.picture.BorderStyle = UIElementBorderStyle.Solid;
 				this.cells = new GlyphCellElement[] { new GlyphCellElement( this, this.host ), new GlyphCellElement( this, this.host ), new GlyphCellElement( this, this.host ) };
 				this.cells[ 1 ].Checked = true;
+				this.spin = new NumberSpinElement( this, this.host );
 			}
 
 			this.ChildElements.Clear();
@@ -124,6 +140,27 @@ namespace Example
 				this.cells[ i ].Rect = new Rectangle( 56 + i * 24, 16, 16, 16 );
 				this.ChildElements.Add( this.cells[ i ] );
 			}
+
+			this.spin.Rect = new Rectangle( 130, 4, 17, 40 );
+			this.ChildElements.Add( this.spin );
+		}
+	}
+
+	/// <summary>
+	/// Spin buttons that change the host's number.
+	/// </summary>
+	internal class NumberSpinElement : SpinButtonUIElement
+	{
+		private HostControl host;
+
+		public NumberSpinElement( UIElement parent, HostControl host ) : base( Orientation.Vertical, parent, 100, 400 )
+		{
+			this.host = host;
+		}
+
+		protected override void SpinButtonClick( ScrollButton direction, SpinButtonTypes buttonType )
+		{
+			this.host.Spin( ScrollButton.Up == direction ? 1 : -1 );
 		}
 	}
 

@@ -36,13 +36,30 @@ namespace Example
 			this.ClientSize = new Size( 640, 480 );
 
 			HostControl host = new HostControl();
-			host.Bounds = new Rectangle( 8, 8, 140, 48 );
+			host.Bounds = new Rectangle( 8, 8, 160, 48 );
 			Label clicked = new Label();
-			clicked.Bounds = new Rectangle( 156, 24, 200, 20 );
+			clicked.Bounds = new Rectangle( 176, 20, 200, 20 );
 			clicked.Text = "Cells clicked: 0";
 			host.CellClicked += ( sender, e ) => clicked.Text = "Cells clicked: " + ( ++this.clicks );
+			Label number = new Label();
+			number.Bounds = new Rectangle( 176, 40, 200, 20 );
+			number.Text = "Number: 0";
+			host.NumberChanged += ( sender, e ) => number.Text = "Number: " + host.Number;
+
+			Infragistics.Win.UltraWinScrollBar.UltraScrollBar scrollBar = new Infragistics.Win.UltraWinScrollBar.UltraScrollBar();
+			scrollBar.ScrollBarInfo.Orientation = Orientation.Horizontal;
+			scrollBar.Bounds = new Rectangle( 8, 72, 300, 17 );
+			scrollBar.Initialize( 0, 100, 1, 10 );
+			Label scrolled = new Label();
+			scrolled.Bounds = new Rectangle( 316, 72, 200, 20 );
+			scrolled.Text = "Scroll value: 0";
+			scrollBar.ValueChanged += ( sender, e ) => scrolled.Text = "Scroll value: " + scrollBar.Value;
+
 			this.Controls.Add( host );
 			this.Controls.Add( clicked );
+			this.Controls.Add( number );
+			this.Controls.Add( scrollBar );
+			this.Controls.Add( scrolled );
 		}
 	}
 }

@@ -153,16 +153,37 @@ namespace Infragistics.Win.UltraWinScrollBar
 			this.AddButton( oldElements, vertical ? ScrollBarItem.ArrowDown : ScrollBarItem.ArrowRight, rect, end, buttonLength );
 
 			int trackLength = end - start;
-			int range = this.scrollInfo.MaximumDragValue - this.scrollInfo.Minimum;
 
 			if ( trackLength <= 0 )
 				return;
 
+			TrackUIElement track = Find( oldElements, typeof( TrackUIElement ), ScrollBarItem.Track ) as TrackUIElement;
+
+			if ( null == track )
+				track = new TrackUIElement( this );
+
+			track.Rect = Span( rect, vertical, start, trackLength );
+			track.DirtyChildElements( false );
+			this.ChildElements.Add( track );
+		}
+
+		/// <summary>
+		/// Positions the thumb and the track sections on either side of it in the track.
+		/// </summary>
+		private void PositionTrackElements( TrackUIElement track )
+		{
+			ArrayList oldElements = track.HasChildElements ? new ArrayList( track.ChildElements ) : null;
+			track.ChildElements.Clear();
+
+			Rectangle rect = track.Rect;
+			bool vertical = this.IsVertical;
+			int start = vertical ? rect.Top : rect.Left;
+			int trackLength = vertical ? rect.Height : rect.Width;
+			int end = start + trackLength;
+			int range = this.scrollInfo.MaximumDragValue - this.scrollInfo.Minimum;
+
 			if ( range <= 0 || ! this.Enabled )
-			{
-				this.AddTrackSection( oldElements, vertical ? ScrollBarItem.SubTrackDown : ScrollBarItem.SubTrackRight, rect, start, trackLength );
 				return;
-			}
 
 			int totalRange = Math.Max( 1, this.scrollInfo.Maximum - this.scrollInfo.Minimum + 1 );
 			int thumbLength = Math.Max( this.StyleInfo.MinThumbExtentResolved, trackLength * Math.Max( 1, this.scrollInfo.LargeChange ) / totalRange );
@@ -170,18 +191,18 @@ namespace Infragistics.Win.UltraWinScrollBar
 			int thumbStart = start + (int)( (long)( trackLength - thumbLength ) * ( this.scrollInfo.Value - this.scrollInfo.Minimum ) / range );
 
 			if ( thumbStart > start )
-				this.AddTrackSection( oldElements, vertical ? ScrollBarItem.SubTrackUp : ScrollBarItem.SubTrackLeft, rect, start, thumbStart - start );
+				this.AddTrackSection( track, oldElements, vertical ? ScrollBarItem.SubTrackUp : ScrollBarItem.SubTrackLeft, rect, start, thumbStart - start );
 
 			ThumbUIElement thumb = Find( oldElements, typeof( ThumbUIElement ), ScrollBarItem.Thumb ) as ThumbUIElement;
 
 			if ( null == thumb )
-				thumb = new ThumbUIElement( this );
+				thumb = new ThumbUIElement( this, track );
 
 			thumb.Rect = Span( rect, vertical, thumbStart, thumbLength );
-			this.ChildElements.Add( thumb );
+			track.ChildElements.Add( thumb );
 
 			if ( thumbStart + thumbLength < end )
-				this.AddTrackSection( oldElements, vertical ? ScrollBarItem.SubTrackDown : ScrollBarItem.SubTrackRight, rect, thumbStart + thumbLength, end - thumbStart - thumbLength );
+				this.AddTrackSection( track, oldElements, vertical ? ScrollBarItem.SubTrackDown : ScrollBarItem.SubTrackRight, rect, thumbStart + thumbLength, end - thumbStart - thumbLength );
 		}
 
 		private void AddButton( ArrayList oldElements, ScrollBarItem item, Rectangle rect, int start, int length )
@@ -189,21 +210,21 @@ namespace Infragistics.Win.UltraWinScrollBar
 			PartButtonUIElement button = Find( oldElements, typeof( PartButtonUIElement ), item ) as PartButtonUIElement;
 
 			if ( null == button )
-				button = new PartButtonUIElement( this, item );
+				button = new PartButtonUIElement( this, this, item );
 
 			button.Rect = Span( rect, this.IsVertical, start, length );
 			this.ChildElements.Add( button );
 		}
 
-		private void AddTrackSection( ArrayList oldElements, ScrollBarItem item, Rectangle rect, int start, int length )
+		private void AddTrackSection( TrackUIElement track, ArrayList oldElements, ScrollBarItem item, Rectangle rect, int start, int length )
 		{
 			PartButtonUIElement section = Find( oldElements, typeof( PartButtonUIElement ), item ) as PartButtonUIElement;
 
 			if ( null == section )
-				section = new PartButtonUIElement( this, item );
+				section = new PartButtonUIElement( this, track, item );
 
 			section.Rect = Span( rect, this.IsVertical, start, length );
-			this.ChildElements.Add( section );
+			track.ChildElements.Add( section );
 		}
 
 		private static UIElement Find( ArrayList elements, Type type, ScrollBarItem item )
@@ -277,8 +298,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 			private ScrollBarUIElement scrollBar;
 			private ScrollBarItem item;
 
-			internal PartButtonUIElement( ScrollBarUIElement scrollBar, ScrollBarItem item )
-				: base( scrollBar, DirectionOf( item ), 50, 400 )
+			internal PartButtonUIElement( ScrollBarUIElement scrollBar, UIElement parent, ScrollBarItem item )
+				: base( parent, DirectionOf( item ), 50, 400 )
 			{
 				this.scrollBar = scrollBar;
 				this.item = item;
@@ -370,6 +391,34 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 		#endregion //PartButtonUIElement
 
+		#region TrackUIElement
+
+		/// <summary>
+		/// The track between the buttons; it holds the thumb and the track sections.
+		/// </summary>
+		private class TrackUIElement : UIElement
+		{
+			private ScrollBarUIElement scrollBar;
+
+			internal TrackUIElement( ScrollBarUIElement scrollBar ) : base( scrollBar )
+			{
+				this.scrollBar = scrollBar;
+				this.PrimaryContext = ScrollBarItem.Track;
+			}
+
+			protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+			{
+				this.scrollBar.StyleInfo.ResolveAppearance( ScrollBarItem.Track, UIElementButtonState.None, ref appearance, ref requestedProps );
+			}
+
+			protected override void PositionChildElements()
+			{
+				this.scrollBar.PositionTrackElements( this );
+			}
+		}
+
+		#endregion //TrackUIElement
+
 		#region ThumbUIElement
 
 		/// <summary>
@@ -382,7 +431,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			private int dragStartValue;
 			private bool dragging = false;
 
-			internal ThumbUIElement( ScrollBarUIElement scrollBar ) : base( scrollBar )
+			internal ThumbUIElement( ScrollBarUIElement scrollBar, UIElement track ) : base( track )
 			{
 				this.scrollBar = scrollBar;
 				this.PrimaryContext = ScrollBarItem.Thumb;
@@ -418,14 +467,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 				ScrollBarInfo info = this.scrollBar.scrollInfo;
 				bool vertical = this.scrollBar.IsVertical;
-				Rectangle bar = this.scrollBar.Rect;
-				int trackLength = 0;
-
-				foreach ( UIElement element in this.scrollBar.ChildElements )
-				{
-					if ( element == this || IsTrackElement( element ) )
-						trackLength += vertical ? element.Rect.Height : element.Rect.Width;
-				}
+				int trackLength = vertical ? this.Parent.Rect.Height : this.Parent.Rect.Width;
 
 				int free = trackLength - ( vertical ? this.Rect.Height : this.Rect.Width );
 				int delta = vertical ? e.Y - this.dragStart.Y : e.X - this.dragStart.X;
@@ -435,14 +477,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 				if ( newValue != info.Value )
 				{
 					info.ScrollTo( ScrollEventType.ThumbTrack, newValue );
-					this.scrollBar.DirtyChildElements();
+					this.Parent.DirtyChildElements();
 				}
-			}
-
-			private static bool IsTrackElement( UIElement element )
-			{
-				object item = element.PrimaryContext;
-				return item is ScrollBarItem && ScrollBarItem.SubTrackUp <= (ScrollBarItem)item && (ScrollBarItem)item <= ScrollBarItem.SubTrackRight;
 			}
 
 			protected internal override bool OnMouseUp( MouseEventArgs e )

@@ -250,6 +250,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			{
 				this.ChildElements.Clear();
 				this.scrollBar.Rect = this.Rect;
+				this.scrollBar.DirtyChildElements( false );
 				this.ChildElements.Add( this.scrollBar );
 			}
 		}
