@@ -4,6 +4,9 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Xunit;
 
+// Windows Forms under Mono is not safe to drive from several threads at once.
+[assembly: CollectionBehavior( DisableTestParallelization = true )]
+
 namespace Win.Tests
 {
 	// J9: an element tree in a caller's control.
