@@ -15,10 +15,40 @@ namespace Example
 		private HostRootElement root;
 		private UltraControlRole role;
 
+		private Infragistics.Win.ToolTip toolTip;
+
 		public HostControl()
 		{
 			this.BackColor = Color.White;
 			this.Glyphs = new CheckBoxGlyphInfo( CreateGlyphStrip() );
+			this.ColorEditor = new ColorPickerEditor();
+			this.EditorOwner = new HostEditorOwner( this );
+			this.toolTip = new Infragistics.Win.ToolTip( this );
+		}
+
+		public Color PickedColor { get; set; } = Color.SteelBlue;
+
+		internal ColorPickerEditor ColorEditor { get; private set; }
+
+		internal HostEditorOwner EditorOwner { get; private set; }
+
+		internal void ShowToolTip( string text )
+		{
+			this.toolTip.ToolTipText = text;
+			this.toolTip.Show();
+		}
+
+		internal void HideToolTip()
+		{
+			this.toolTip.Hide();
+		}
+
+		protected override void Dispose( bool disposing )
+		{
+			if ( disposing )
+				this.toolTip.Dispose();
+
+			base.Dispose( disposing );
 		}
 
 		/// <summary>The glyphs the cells draw.</summary>
@@ -108,6 +138,7 @@ namespace Example
 		private ImageUIElement picture;
 		private GlyphCellElement[] cells;
 		private NumberSpinElement spin;
+		private EmbeddableUIElementBase colorElement;
 
 		public HostRootElement( HostControl host ) : base( host, host )
 		{
@@ -126,7 +157,7 @@ namespace Example
 			{
 				this.picture = new ImageUIElement( this, SystemIcons.Information.ToBitmap() );
 				this.picture.BorderStyle = UIElementBorderStyle.Solid;
-				this.cells = new GlyphCellElement[] { new GlyphCellElement( this, this.host ), new GlyphCellElement( this, this.host ), new GlyphCellElement( this, this.host ) };
+				this.cells = new GlyphCellElement[] { new GlyphCellElement( this, this.host, 1 ), new GlyphCellElement( this, this.host, 2 ), new GlyphCellElement( this, this.host, 3 ) };
 				this.cells[ 1 ].Checked = true;
 				this.spin = new NumberSpinElement( this, this.host );
 			}
@@ -143,6 +174,10 @@ namespace Example
 
 			this.spin.Rect = new Rectangle( 130, 4, 17, 40 );
 			this.ChildElements.Add( this.spin );
+
+			this.colorElement = this.host.ColorEditor.GetEmbeddableElement( this, this.host.EditorOwner, null, false, false, true, false, this.colorElement );
+			this.colorElement.Rect = new Rectangle( 156, 14, 136, 20 );
+			this.ChildElements.Add( this.colorElement );
 		}
 	}
 
@@ -170,11 +205,13 @@ namespace Example
 	internal class GlyphCellElement : UIElement
 	{
 		private HostControl host;
+		private int number;
 		private bool hot;
 
-		public GlyphCellElement( UIElement parent, HostControl host ) : base( parent )
+		public GlyphCellElement( UIElement parent, HostControl host, int number ) : base( parent )
 		{
 			this.host = host;
+			this.number = number;
 		}
 
 		public bool Checked { get; set; }
@@ -193,12 +230,14 @@ namespace Example
 		{
 			this.hot = true;
 			this.Invalidate();
+			this.host.ShowToolTip( "Cell " + this.number + ( this.Checked ? ": checked" : ": not checked" ) );
 		}
 
 		protected override void OnMouseLeave()
 		{
 			this.hot = false;
 			this.Invalidate();
+			this.host.HideToolTip();
 		}
 
 		protected override void OnClick()
@@ -206,6 +245,29 @@ namespace Example
 			this.Checked = ! this.Checked;
 			this.Invalidate();
 			this.host.OnCellClicked();
+		}
+	}
+
+	/// <summary>
+	/// The host's part as the owner of the values its editors show: the picked colour.
+	/// </summary>
+	internal class HostEditorOwner : EmbeddableEditorOwnerBase
+	{
+		private HostControl host;
+
+		public HostEditorOwner( HostControl host )
+		{
+			this.host = host;
+		}
+
+		public override object GetValue( object ownerContext )
+		{
+			return this.host.PickedColor;
+		}
+
+		public override Control GetControl( object ownerContext )
+		{
+			return this.host;
 		}
 	}
 }

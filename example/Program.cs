@@ -36,13 +36,13 @@ namespace Example
 			this.ClientSize = new Size( 640, 480 );
 
 			HostControl host = new HostControl();
-			host.Bounds = new Rectangle( 8, 8, 160, 48 );
+			host.Bounds = new Rectangle( 8, 8, 300, 48 );
 			Label clicked = new Label();
-			clicked.Bounds = new Rectangle( 176, 20, 200, 20 );
+			clicked.Bounds = new Rectangle( 316, 20, 200, 20 );
 			clicked.Text = "Cells clicked: 0";
 			host.CellClicked += ( sender, e ) => clicked.Text = "Cells clicked: " + ( ++this.clicks );
 			Label number = new Label();
-			number.Bounds = new Rectangle( 176, 40, 200, 20 );
+			number.Bounds = new Rectangle( 316, 40, 200, 20 );
 			number.Text = "Number: 0";
 			host.NumberChanged += ( sender, e ) => number.Text = "Number: " + host.Number;
 

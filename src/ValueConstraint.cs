@@ -21,6 +21,15 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Takes from the source the limits this constraint does not set.
+		/// </summary>
+		public void Merge( ValueConstraint source )
+		{
+			if ( null != source && null == this.minInclusive )
+				this.minInclusive = source.minInclusive;
+		}
+
+		/// <summary>
 		/// Converts a value to the given type: strings through the type's converter in the given
 		/// culture, enums by name or number, other values through Convert.
 		/// </summary>
