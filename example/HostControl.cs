@@ -10,7 +10,7 @@ namespace Example
 	/// The host control: its root element holds an image and check box glyph cells; clicking a
 	/// cell toggles it.
 	/// </summary>
-	public class HostControl : UltraControlBase
+	public class HostControl : UltraControlBase, IValueListOwner
 	{
 		private HostRootElement root;
 		private UltraControlRole role;
@@ -24,6 +24,75 @@ namespace Example
 			this.ColorEditor = new ColorPickerEditor();
 			this.EditorOwner = new HostEditorOwner( this );
 			this.toolTip = new Infragistics.Win.ToolTip( this );
+			this.Fruits = new ValueList( this );
+
+			string[] names = { "Apple", "Banana", "Cherry", "Grape", "Lemon", "Lime", "Orange", "Peach", "Pear", "Plum" };
+			Color[] colors = { Color.Red, Color.Yellow, Color.DarkRed, Color.Purple, Color.Gold, Color.LimeGreen, Color.Orange, Color.PeachPuff, Color.YellowGreen, Color.Plum };
+
+			for ( int i = 0; i < names.Length; i++ )
+			{
+				Bitmap image = new Bitmap( 12, 12 );
+
+				using ( Graphics g = Graphics.FromImage( image ) )
+					g.Clear( colors[ i ] );
+
+				this.Fruits.ValueListItems.Add( i, names[ i ] ).Appearance.Image = image;
+			}
+
+			this.Fruits.MaxDropDownItems = 6;
+			this.Fruits.SelectionChangeCommitted += ( sender, e ) => this.Invalidate();
+		}
+
+		public ValueList Fruits { get; private set; }
+
+		internal void DropDownFruits( Rectangle editRect )
+		{
+			this.Focus();
+			this.Fruits.ShowDropDown( editRect, this.Fruits.SelectedIndex );
+		}
+
+		protected override bool IsInputKey( Keys keyData )
+		{
+			return this.Fruits.IsDroppedDown || base.IsInputKey( keyData );
+		}
+
+		Control IValueListOwner.Control
+		{
+			get { return this; }
+		}
+
+		IUltraControl IValueListOwner.UltraControl
+		{
+			get { return this; }
+		}
+
+		EmbeddableElementDisplayStyle IValueListOwner.DisplayStyle
+		{
+			get { return EmbeddableElementDisplayStyle.Standard; }
+		}
+
+		ImageList IValueListOwner.ImageList
+		{
+			get { return null; }
+		}
+
+		Infragistics.Win.UltraWinScrollBar.ScrollBarLook IValueListOwner.ScrollBarLook
+		{
+			get { return null; }
+		}
+
+		Infragistics.Win.UltraWinScrollBar.ScrollBarViewStyle IValueListOwner.ScrollBarViewStyle
+		{
+			get { return Infragistics.Win.UltraWinScrollBar.ScrollBarViewStyle.Standard; }
+		}
+
+		void IValueListOwner.ResolveValueListAppearance( ref AppearanceData appearance, AppearancePropFlags requestedProps )
+		{
+		}
+
+		void IValueListOwner.OnCloseUp()
+		{
+			this.Invalidate();
 		}
 
 		public Color PickedColor { get; set; } = Color.SteelBlue;
@@ -139,6 +208,7 @@ namespace Example
 		private GlyphCellElement[] cells;
 		private NumberSpinElement spin;
 		private EmbeddableUIElementBase colorElement;
+		private FruitComboElement fruitCombo;
 
 		public HostRootElement( HostControl host ) : base( host, host )
 		{
@@ -178,6 +248,12 @@ namespace Example
 			this.colorElement = this.host.ColorEditor.GetEmbeddableElement( this, this.host.EditorOwner, null, false, false, true, false, this.colorElement );
 			this.colorElement.Rect = new Rectangle( 156, 14, 136, 20 );
 			this.ChildElements.Add( this.colorElement );
+
+			if ( null == this.fruitCombo )
+				this.fruitCombo = new FruitComboElement( this, this.host );
+
+			this.fruitCombo.Rect = new Rectangle( 300, 14, 112, 20 );
+			this.ChildElements.Add( this.fruitCombo );
 		}
 	}
 
@@ -268,6 +344,41 @@ namespace Example
 		public override Control GetControl( object ownerContext )
 		{
 			return this.host;
+		}
+	}
+
+	/// <summary>
+	/// Shows the picked fruit; a press drops the fruit list down under it.
+	/// </summary>
+	internal class FruitComboElement : UIElement
+	{
+		private HostControl host;
+
+		public FruitComboElement( UIElement parent, HostControl host ) : base( parent )
+		{
+			this.host = host;
+		}
+
+		public override UIElementBorderStyle BorderStyle
+		{
+			get { return UIElementBorderStyle.Solid; }
+			set { }
+		}
+
+		protected override void DrawForeground( ref UIElementDrawParams drawParams )
+		{
+			Rectangle button = new Rectangle( this.Rect.Right - 17, this.Rect.Top + 1, 16, this.Rect.Height - 2 );
+			ControlPaint.DrawComboButton( drawParams.Graphics, button, ButtonState.Normal );
+
+			ValueListItem item = this.host.Fruits.SelectedItem;
+			Rectangle text = new Rectangle( this.Rect.Left + 3, this.Rect.Top, this.Rect.Width - 21, this.Rect.Height );
+			TextRenderer.DrawText( drawParams.Graphics, null != item ? item.DisplayString : "(pick a fruit)", this.host.Font, text, Color.Black, TextFormatFlags.VerticalCenter );
+		}
+
+		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		{
+			this.host.DropDownFruits( this.Rect );
+			return true;
 		}
 	}
 }

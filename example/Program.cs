@@ -36,13 +36,13 @@ namespace Example
 			this.ClientSize = new Size( 640, 480 );
 
 			HostControl host = new HostControl();
-			host.Bounds = new Rectangle( 8, 8, 300, 48 );
+			host.Bounds = new Rectangle( 8, 8, 420, 48 );
 			Label clicked = new Label();
-			clicked.Bounds = new Rectangle( 316, 20, 200, 20 );
+			clicked.Bounds = new Rectangle( 436, 20, 200, 20 );
 			clicked.Text = "Cells clicked: 0";
 			host.CellClicked += ( sender, e ) => clicked.Text = "Cells clicked: " + ( ++this.clicks );
 			Label number = new Label();
-			number.Bounds = new Rectangle( 316, 40, 200, 20 );
+			number.Bounds = new Rectangle( 436, 40, 200, 20 );
 			number.Text = "Number: 0";
 			host.NumberChanged += ( sender, e ) => number.Text = "Number: " + host.Number;
 
@@ -55,7 +55,13 @@ namespace Example
 			scrolled.Text = "Scroll value: 0";
 			scrollBar.ValueChanged += ( sender, e ) => scrolled.Text = "Scroll value: " + scrollBar.Value;
 
+			Button resizable = new Button();
+			resizable.Bounds = new Rectangle( 8, 100, 200, 24 );
+			resizable.Text = "Resizable drop-down";
+			resizable.Click += ( sender, e ) => ResizableDropDown.Open( resizable, new Rectangle( Point.Empty, resizable.Size ) );
+
 			this.Controls.Add( host );
+			this.Controls.Add( resizable );
 			this.Controls.Add( clicked );
 			this.Controls.Add( number );
 			this.Controls.Add( scrollBar );

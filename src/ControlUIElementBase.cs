@@ -269,6 +269,20 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
+		/// Ends the mouse capture of an element: it gets a mouse up, then the mouse goes to the
+		/// element under it again.
+		/// </summary>
+		public void TerminateCapture()
+		{
+			UIElement element = this.captureElement;
+			this.captureElement = null;
+			this.mouseDownClickElement = null;
+
+			if ( null != element )
+				element.OnMouseUp( new MouseEventArgs( MouseButtons.Left, 0, this.lastMousePosition.X, this.lastMousePosition.Y, 0 ) );
+		}
+
+		/// <summary>
 		/// Tells the element the mouse left and the one it entered, once each.
 		/// </summary>
 		private void SetElementUnderMouse( UIElement element )

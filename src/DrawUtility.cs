@@ -76,6 +76,14 @@ namespace Infragistics.Win
 		#region LightLight
 
 		/// <summary>
+		/// Returns the size of the text drawn in the font.
+		/// </summary>
+		public static SizeF MeasureString( Graphics graphics, string text, Font font )
+		{
+			return graphics.MeasureString( text, font );
+		}
+
+		/// <summary>
 		/// Returns a much lighter shade of the color.
 		/// </summary>
 		public static Color LightLight( Color color )

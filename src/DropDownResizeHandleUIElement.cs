@@ -705,6 +705,7 @@ namespace Infragistics.Win
 			// Read at every drag start, so a change to the system "show window contents while
 			// dragging" setting takes effect on the next drag.
 			this.shouldResizeImmediately = System.Windows.Forms.SystemInformation.DragFullWindows;
+			this.lastDeltaX = this.lastDeltaY = 0;
 			
 			// Initialize the adjust borders rectangle to the parent element's rectangle
 			//

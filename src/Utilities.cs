@@ -54,5 +54,41 @@ namespace Infragistics.Win
 				}
 			}
 		}
+
+		/// <summary>
+		/// Returns the control's parent, or null.
+		/// </summary>
+		public static Control GetParent( Control control )
+		{
+			return null != control ? control.Parent : null;
+		}
+
+		/// <summary>
+		/// Gives the mouse capture to the control, or takes it back.
+		/// </summary>
+		public static void SetControlCapture( Control control, bool capture )
+		{
+			control.Capture = capture;
+		}
+
+		/// <summary>
+		/// Returns a new Windows Forms timer, not yet enabled.
+		/// </summary>
+		public static Timer CreateTimer()
+		{
+			return new Timer();
+		}
+
+		/// <summary>
+		/// Returns true if the control is on the application's active form: the one Windows
+		/// reports active, or the one holding the focus where no form is reported active (Mono
+		/// without a window manager).
+		/// </summary>
+		public static bool IsControlOnActiveForm( Control control )
+		{
+			Form form = null != control ? control.FindForm() : null;
+
+			return null != form && ( form == Form.ActiveForm || ( null == Form.ActiveForm && form.ContainsFocus ) );
+		}
 	}
 }

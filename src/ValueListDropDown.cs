@@ -850,7 +850,7 @@ namespace Infragistics.Win
             }
 
             if( ddMinWidth > 0 )
-                width = Math.Min( width, ddMinWidth );
+                width = Math.Max( width, ddMinWidth );
 
             if ( includeBorderWidth )
                 width += borderWidths;

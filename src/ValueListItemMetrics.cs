@@ -16,9 +16,9 @@ namespace Infragistics.Win
 	{
 		#region Private Vars
 
-		internal static readonly Size imagePadding;
-		internal static readonly string genericHeightMeasurementString;
-		internal static readonly int textMeasurementErrorCorrection;
+		internal static readonly Size imagePadding = new Size( 2, 1 );
+		internal static readonly string genericHeightMeasurementString = "Wg";
+		internal static readonly int textMeasurementErrorCorrection = 2;
 
 		/// <summary>
 		/// The cache maps each item to its measured size; Size.Empty marks an entry still to be
