@@ -148,6 +148,7 @@ namespace Infragistics.Win
 				this.TopMost = true;
 				parameters.DropDownControl.Dock = DockStyle.Fill;
 				this.Controls.Add( parameters.DropDownControl );
+				parameters.DropDownControl.Visible = true;
 			}
 
 			/// <summary>
@@ -160,8 +161,10 @@ namespace Infragistics.Win
 
 			internal void CloseUp()
 			{
-				// The control is given back before the form goes, so it can be dropped down again.
+				// The control is given back, hidden, before the form goes, so it can be dropped
+				// down again.
 				this.Controls.Remove( this.parameters.DropDownControl );
+				this.parameters.DropDownControl.Visible = false;
 				this.Hide();
 				this.Dispose();
 

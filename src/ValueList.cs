@@ -101,7 +101,11 @@ namespace Infragistics.Win
 			get
 			{
 				if ( null == this.dropDown )
+				{
+					// Hidden until dropped down, as it sits in the owner's control meanwhile.
 					this.dropDown = new ValueListDropDownUnsafe( this );
+					this.dropDown.Visible = false;
+				}
 
 				return this.dropDown;
 			}
