@@ -60,8 +60,29 @@ namespace Example
 			resizable.Text = "Resizable drop-down";
 			resizable.Click += ( sender, e ) => ResizableDropDown.Open( resizable, new Rectangle( Point.Empty, resizable.Size ) );
 
+			Infragistics.Win.UltraImageEditor.ColorSelector selector = new Infragistics.Win.UltraImageEditor.ColorSelector();
+			selector.Bounds = new Rectangle( 8, 136, 216, 160 );
+			Label chosen = new Label();
+			chosen.Bounds = new Rectangle( 232, 136, 300, 20 );
+			Panel foreSwatch = new Panel();
+			foreSwatch.Bounds = new Rectangle( 232, 160, 40, 20 );
+			Panel backSwatch = new Panel();
+			backSwatch.Bounds = new Rectangle( 280, 160, 40, 20 );
+			EventHandler showChosen = ( sender, e ) =>
+			{
+				chosen.Text = "Fore: " + selector.SelectedForeColor.Name + ", back: " + selector.SelectedBackColor.Name;
+				foreSwatch.BackColor = selector.SelectedForeColor;
+				backSwatch.BackColor = selector.SelectedBackColor;
+			};
+			selector.ColorClicked += showChosen;
+			showChosen( selector, EventArgs.Empty );
+
 			this.Controls.Add( host );
 			this.Controls.Add( resizable );
+			this.Controls.Add( selector );
+			this.Controls.Add( chosen );
+			this.Controls.Add( foreSwatch );
+			this.Controls.Add( backSwatch );
 			this.Controls.Add( clicked );
 			this.Controls.Add( number );
 			this.Controls.Add( scrollBar );

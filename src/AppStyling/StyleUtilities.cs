@@ -531,5 +531,31 @@ namespace Infragistics.Win.AppStyling
 		}
 
 		#endregion //Registration
+
+		#region SynchronizeComponentRoleSettingsOnChildren
+
+		/// <summary>
+		/// Gives the child controls that support application styling the settings of their
+		/// parent: whether styling is used and the style set. Grandchildren too when recursive.
+		/// </summary>
+		internal static void SynchronizeComponentRoleSettingsOnChildren( System.Windows.Forms.Control control, bool useAppStyling, string styleSetName, bool recursive )
+		{
+			foreach ( System.Windows.Forms.Control child in control.Controls )
+			{
+				ISupportAppStyling stylable = child as ISupportAppStyling;
+				ComponentRole role = null != stylable ? stylable.ComponentRole : null;
+
+				if ( null != role )
+				{
+					role.Enabled = useAppStyling;
+					role.StyleSetName = styleSetName;
+				}
+
+				if ( recursive )
+					StyleUtilities.SynchronizeComponentRoleSettingsOnChildren( child, useAppStyling, styleSetName, true );
+			}
+		}
+
+		#endregion //SynchronizeComponentRoleSettingsOnChildren
 	}
 }

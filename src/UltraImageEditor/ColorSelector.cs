@@ -375,7 +375,7 @@ namespace Infragistics.Win.UltraImageEditor
 				else
 				{
 					this.ultraScrollBar1.Enabled = true;
-					this.ultraScrollBar1.Initialize(0, totalRows - rowsPerPage, 1,rowsPerPage );
+					this.ultraScrollBar1.Initialize(0, totalRows - 1, 1,rowsPerPage );
 				}
 			}
 			else if (this.ultraScrollBar1 != null)
