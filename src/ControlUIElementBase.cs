@@ -59,6 +59,8 @@ namespace Infragistics.Win
 		private IUltraControl ultraControl;
 
 		private UIElement elementUnderMouse = null;
+		private UIElement toolTipElement = null;
+		private ToolTip toolTip = null;
 		private UIElement captureElement = null;
 		private UIElement mouseDownClickElement = null;
 		private Point lastMousePosition = Point.Empty;
@@ -308,6 +310,52 @@ namespace Infragistics.Win
 				if ( null != this.ultraControl )
 					this.ultraControl.FireMouseEnterElement( new UIElementEventArgs( element ) );
 			}
+
+			this.UpdateToolTip( element );
+		}
+
+		/// <summary>
+		/// Shows the tool tip that the element or its nearest ancestor with a tool-tip item gives,
+		/// after the hover time where it asks to wait; hides it where there is none.
+		/// </summary>
+		private void UpdateToolTip( UIElement element )
+		{
+			UIElement owner = element;
+
+			while ( null != owner && null == owner.ToolTipItem )
+				owner = owner.Parent;
+
+			ToolTipInfo info = null != owner ? owner.ToolTipItem.GetToolTipInfo( this.lastMousePosition, element, this.toolTipElement, new ToolTipInfo() ) : null;
+
+			if ( null == info || string.IsNullOrEmpty( info.ToolTipText ) )
+			{
+				this.toolTipElement = null;
+
+				if ( null != this.toolTip )
+					this.toolTip.Hide();
+
+				return;
+			}
+
+			if ( null == this.toolTip )
+				this.toolTip = new ToolTip( this.control );
+
+			this.toolTipElement = element;
+			this.toolTip.ToolTipText = info.ToolTipText;
+			this.toolTip.InitialDelay = info.DelayUntilMouseHover ? SystemInformation.MouseHoverTime : 0;
+			this.toolTip.Show();
+		}
+
+		/// <summary>
+		/// Releases the tool tip of the tree.
+		/// </summary>
+		protected override void OnDispose()
+		{
+			if ( null != this.toolTip )
+				this.toolTip.Dispose();
+
+			this.toolTip = null;
+			base.OnDispose();
 		}
 
 		#endregion //Methods

@@ -10,6 +10,8 @@ namespace Infragistics.Win
 	/// </summary>
 	public sealed class DrawUtility
 	{
+		private static readonly Bitmap measuringBitmap = new Bitmap( 1, 1 );
+
 		private DrawUtility()
 		{
 		}
@@ -81,6 +83,35 @@ namespace Infragistics.Win
 		public static SizeF MeasureString( Graphics graphics, string text, Font font )
 		{
 			return graphics.MeasureString( text, font );
+		}
+
+		/// <summary>
+		/// Returns the size of the text drawn in the font within the layout area and format.
+		/// </summary>
+		public static SizeF MeasureString( Graphics graphics, string text, Font font, SizeF layoutArea, StringFormat format )
+		{
+			return graphics.MeasureString( text, font, layoutArea, format );
+		}
+
+		/// <summary>
+		/// Returns a graphics to measure with: the control's where it has a handle, else one on a
+		/// small bitmap. It must be given back to <see cref="ReleaseCachedGraphics"/>.
+		/// </summary>
+		public static Graphics GetCachedGraphics( System.Windows.Forms.Control control )
+		{
+			if ( null != control && control.IsHandleCreated )
+				return control.CreateGraphics();
+
+			return Graphics.FromImage( DrawUtility.measuringBitmap );
+		}
+
+		/// <summary>
+		/// Releases a graphics from <see cref="GetCachedGraphics"/>.
+		/// </summary>
+		public static void ReleaseCachedGraphics( Graphics graphics )
+		{
+			if ( null != graphics )
+				graphics.Dispose();
 		}
 
 		/// <summary>

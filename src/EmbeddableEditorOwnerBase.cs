@@ -174,6 +174,12 @@ namespace Infragistics.Win
 			return null != control && control.IsHandleCreated ? control.CreateGraphics() : Graphics.FromImage( new Bitmap( 1, 1 ) );
 		}
 
+		/// <summary>Returns the spell checker of the value; none by default.</summary>
+		public virtual Infragistics.Win.UltraWinSpellChecker.IUltraSpellChecker GetSpellChecker( object ownerContext )
+		{
+			return null;
+		}
+
 		/// <summary>Releases a graphics from <see cref="GetCachedGraphics"/>.</summary>
 		public virtual void ReleaseCachedGraphics( Graphics graphics )
 		{

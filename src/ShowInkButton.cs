@@ -10,6 +10,6 @@ namespace Infragistics.Win
 		/// <summary>Always.</summary>
 		Always,
 		/// <summary>Never.</summary>
-		Never,
+		Hide,
 	}
 }

@@ -29,6 +29,8 @@ namespace Infragistics.Win
 		/// </summary>
 		protected bool childElementsCollectionDirty = true;
 
+		private IToolTipItem toolTipItem;
+
 		private UIElementsCollection childElements = null;
 		private object primaryContext = null;
 		private AccessibleObject accessibilityInstance = null;
@@ -249,6 +251,15 @@ namespace Infragistics.Win
 		{
 			get { return this.enabled && ( null == this.parentElement || this.parentElement.Enabled ); }
 			set { this.enabled = value; }
+		}
+
+		/// <summary>
+		/// Gives the element's tool tip, or null for none.
+		/// </summary>
+		public IToolTipItem ToolTipItem
+		{
+			get { return this.toolTipItem; }
+			set { this.toolTipItem = value; }
 		}
 
 		/// <summary>

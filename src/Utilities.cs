@@ -90,5 +90,14 @@ namespace Infragistics.Win
 
 			return null != form && ( form == Form.ActiveForm || ( null == Form.ActiveForm && form.ContainsFocus ) );
 		}
+
+		/// <summary>
+		/// Throws an ArgumentNullException if the value is null.
+		/// </summary>
+		public static void VerifyNonNull( object value )
+		{
+			if ( null == value )
+				throw new ArgumentNullException();
+		}
 	}
 }

@@ -16,5 +16,14 @@ namespace Infragistics.Win.UltraWinEditors
 			EmbeddableElementDisplayStyle displayStyle = element.Owner.GetDisplayStyle( element.OwnerContext );
 			return EmbeddableElementDisplayStyle.Default == displayStyle ? EmbeddableElementDisplayStyle.Standard : displayStyle;
 		}
+
+		/// <summary>
+		/// Returns true if the editor shows its ink button: only with an ink provider, and only
+		/// where the setting asks for it always (the provider gives no default).
+		/// </summary>
+		internal static bool ResolveShowInkButton( ShowInkButton showInkButton, IInkProvider inkProvider, EmbeddableEditorOwnerBase owner, object ownerContext )
+		{
+			return null != inkProvider && ShowInkButton.Always == showInkButton;
+		}
 	}
 }
