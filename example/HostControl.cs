@@ -15,15 +15,12 @@ namespace Example
 		private HostRootElement root;
 		private UltraControlRole role;
 
-		private Infragistics.Win.ToolTip toolTip;
-
 		public HostControl()
 		{
 			this.BackColor = Color.White;
 			this.Glyphs = new CheckBoxGlyphInfo( CreateGlyphStrip() );
 			this.ColorEditor = new ColorPickerEditor();
 			this.EditorOwner = new HostEditorOwner( this );
-			this.toolTip = new Infragistics.Win.ToolTip( this );
 			this.Fruits = new ValueList( this );
 
 			string[] names = { "Apple", "Banana", "Cherry", "Grape", "Lemon", "Lime", "Orange", "Peach", "Pear", "Plum" };
@@ -100,25 +97,6 @@ namespace Example
 		internal ColorPickerEditor ColorEditor { get; private set; }
 
 		internal HostEditorOwner EditorOwner { get; private set; }
-
-		internal void ShowToolTip( string text )
-		{
-			this.toolTip.ToolTipText = text;
-			this.toolTip.Show();
-		}
-
-		internal void HideToolTip()
-		{
-			this.toolTip.Hide();
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if ( disposing )
-				this.toolTip.Dispose();
-
-			base.Dispose( disposing );
-		}
 
 		/// <summary>The glyphs the cells draw.</summary>
 		public CheckBoxGlyphInfo Glyphs { get; private set; }
@@ -278,7 +256,7 @@ namespace Example
 	/// <summary>
 	/// A check box cell drawn by the host's glyphs.
 	/// </summary>
-	internal class GlyphCellElement : UIElement
+	internal class GlyphCellElement : UIElement, IToolTipItem
 	{
 		private HostControl host;
 		private int number;
@@ -288,6 +266,13 @@ namespace Example
 		{
 			this.host = host;
 			this.number = number;
+			this.ToolTipItem = this;
+		}
+
+		ToolTipInfo IToolTipItem.GetToolTipInfo( Point mousePosition, UIElement element, UIElement previousToolTipElement, ToolTipInfo toolTipInfoDefault )
+		{
+			toolTipInfoDefault.ToolTipText = "Cell " + this.number + ( this.Checked ? ": checked" : ": not checked" );
+			return toolTipInfoDefault;
 		}
 
 		public bool Checked { get; set; }
@@ -306,14 +291,12 @@ namespace Example
 		{
 			this.hot = true;
 			this.Invalidate();
-			this.host.ShowToolTip( "Cell " + this.number + ( this.Checked ? ": checked" : ": not checked" ) );
 		}
 
 		protected override void OnMouseLeave()
 		{
 			this.hot = false;
 			this.Invalidate();
-			this.host.HideToolTip();
 		}
 
 		protected override void OnClick()
