@@ -42,7 +42,7 @@ namespace Infragistics.Win
 		Paragraph = 0x4000,
 		/// <summary>The spell checker's suggestions.</summary>
 		UltraSpellCheckerMenuItems = 0x8000,
-		/// <summary>The editing items and the spell checker's.</summary>
-		Default = Cut | Copy | Paste | Delete | SelectAll | Undo | Redo | UltraSpellCheckerMenuItems,
+		/// <summary>Not set: cut, copy, paste, undo, redo and select all, and the spell checker's items.</summary>
+		Default = -1,
 	}
 }
