@@ -401,7 +401,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			public override void ResolveAppearance(ref AppearanceData appData, ref ResolveAppearanceContext info)
 			{
-				if (info.context != ResolveAppearanceContext.Context.Default)
+				if (info.context != ResolveAppearanceContext.Context.None)
 					return;
 
 				this.formattedTextElem.InitAppearance(ref appData, ref info.flags);

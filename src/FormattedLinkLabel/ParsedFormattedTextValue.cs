@@ -846,7 +846,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			{
 				// Only the Default context is resolved; in every other context the appearance is
 				// left untouched.
-				if (info.context != ResolveAppearanceContext.Context.Default)
+				if (info.context != ResolveAppearanceContext.Context.None)
 					return;
 
 				// Merge fills only the properties still flagged in info.flags, so values the nodes

@@ -273,7 +273,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                             // This is a separate if, not else-if, so an nbsp reference also
                             // reaches the else branch below and is added as a text node as well as
                             // counted in a NodeNBSP.
-                            if (EDSP == entityRefName)
+                            else if (EDSP == entityRefName)
                             {
                                 if (currentParent.LastChildNode is NodeEditSpace)
                                 {
