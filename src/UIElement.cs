@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
+using Infragistics.Win.AppStyling;
+
 namespace Infragistics.Win
 {
 	/// <summary>
@@ -251,6 +253,32 @@ namespace Infragistics.Win
 		{
 			get { return this.enabled && ( null == this.parentElement || this.parentElement.Enabled ); }
 			set { this.enabled = value; }
+		}
+
+		/// <summary>
+		/// The root element of the element's control, or null if the element is not in a tree
+		/// under one.
+		/// </summary>
+		public ControlUIElementBase ControlElement
+		{
+			get
+			{
+				UIElement element = this;
+
+				while ( null != element.parentElement )
+					element = element.parentElement;
+
+				return element as ControlUIElementBase;
+			}
+		}
+
+		/// <summary>
+		/// The application-style role the element is drawn with, or null; elements that take
+		/// their look from a role return it.
+		/// </summary>
+		public virtual UIRole UIRole
+		{
+			get { return null; }
 		}
 
 		/// <summary>

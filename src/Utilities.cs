@@ -99,5 +99,45 @@ namespace Infragistics.Win
 			if ( null == value )
 				throw new ArgumentNullException();
 		}
+
+		/// <summary>
+		/// True when running on version 1 of the runtime; never, as this library targets 4.8.
+		/// </summary>
+		public static bool IsClr1
+		{
+			get { return 1 == Environment.Version.Major; }
+		}
+
+		/// <summary>
+		/// Adds a filter that sees the application's messages before they are dispatched.
+		/// </summary>
+		public static void AddPreFilterMessageFilter( IMessageFilter filter )
+		{
+			Application.AddMessageFilter( filter );
+		}
+
+		/// <summary>
+		/// Removes a filter added by <see cref="AddPreFilterMessageFilter"/>.
+		/// </summary>
+		public static void RemovePreFilterMessageFilter( IMessageFilter filter )
+		{
+			Application.RemoveMessageFilter( filter );
+		}
+
+		/// <summary>
+		/// Returns the x coordinate packed in the low word of a mouse message's LParam.
+		/// </summary>
+		public static int GetXLParam( IntPtr lParam )
+		{
+			return (short)( lParam.ToInt64() & 0xFFFF );
+		}
+
+		/// <summary>
+		/// Returns the y coordinate packed in the high word of a mouse message's LParam.
+		/// </summary>
+		public static int GetYLParam( IntPtr lParam )
+		{
+			return (short)( ( lParam.ToInt64() >> 16 ) & 0xFFFF );
+		}
 	}
 }

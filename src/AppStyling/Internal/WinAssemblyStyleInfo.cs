@@ -961,7 +961,7 @@ namespace Infragistics.Win.AppStyling.Internal
 			sharedObject = new SharedObjectDefinition("ProgressBarEditor", typeof(Infragistics.Win.UltraWinProgressBar.ProgressBarEditor), new string[] { "ProgressBarFill" });
 			// SegmentWidth allows -1 as its minimum, and -1 is also its default. Values below -1
 			// are rejected by the constraint.
-			sharedObject.CustomProperties = CreateCustomProperties(new object[] { new object[] { "ProgressBarStyle", typeof(Infragistics.Win.UltraWinProgressBar.ProgressBarStyle), null, "LD_UltraProgressBar_P_Style", null, ProgressBarStyle.Default }
+			sharedObject.CustomProperties = CreateCustomProperties(new object[] { new object[] { "ProgressBarStyle", typeof(Infragistics.Win.UltraWinProgressBar.ProgressBarStyle), null, "LD_UltraProgressBar_P_Style", null, Infragistics.Win.UltraWinProgressBar.ProgressBarStyle.Default }
 				    , new object[] { "SegmentWidth", typeof(System.Int32), null, "LD_UltraProgressBar_P_SegmentWidth",new ValueConstraint() { MinInclusive = -1}, -1 }
 				});
 			listSharedObjects.Add(sharedObject);
