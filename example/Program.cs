@@ -77,7 +77,16 @@ namespace Example
 			selector.ColorClicked += showChosen;
 			showChosen( selector, EventArgs.Empty );
 
+			FormattedHost formatted = new FormattedHost();
+			formatted.Bounds = new Rectangle( 232, 200, 400, 90 );
+			Label link = new Label();
+			link.Bounds = new Rectangle( 232, 296, 400, 20 );
+			link.Text = "Link clicked: none";
+			formatted.LinkClicked += ( sender, e ) => link.Text = "Link clicked: " + e.LinkRef;
+
 			this.Controls.Add( host );
+			this.Controls.Add( formatted );
+			this.Controls.Add( link );
 			this.Controls.Add( resizable );
 			this.Controls.Add( selector );
 			this.Controls.Add( chosen );
