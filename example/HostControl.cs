@@ -193,6 +193,11 @@ namespace Example
 			this.host = host;
 		}
 
+		public override UIRole UIRole
+		{
+			get { return this.host.AreaRole; }
+		}
+
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
 			this.host.AreaRole.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );

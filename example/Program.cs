@@ -84,6 +84,25 @@ namespace Example
 			link.Text = "Link clicked: none";
 			formatted.LinkClicked += ( sender, e ) => link.Text = "Link clicked: " + e.LinkRef;
 
+			CheckBox inspector = new CheckBox();
+			inspector.Bounds = new Rectangle( 8, 330, 200, 24 );
+			inspector.Text = "Role inspector";
+			inspector.CheckedChanged += ( sender, e ) => Infragistics.Win.AppStyling.Runtime.RoleSelectionUI.Enabled = inspector.Checked;
+			Label licence = new Label();
+			licence.Bounds = new Rectangle( 8, 360, 620, 40 );
+
+			try
+			{
+				new Infragistics.Win.AppStyling.Runtime.InboxControlStyler().Dispose();
+				licence.Text = "InboxControlStyler: created";
+			}
+			catch ( System.ComponentModel.LicenseException e )
+			{
+				licence.Text = "InboxControlStyler refused: " + e.Message;
+			}
+
+			this.Controls.Add( inspector );
+			this.Controls.Add( licence );
 			this.Controls.Add( host );
 			this.Controls.Add( formatted );
 			this.Controls.Add( link );
