@@ -27,6 +27,33 @@ namespace Example
 				if ( null != this.LinkClicked )
 					this.LinkClicked( this, e );
 			};
+
+			// A press on the text (not on a link) starts editing; leaving the control takes the
+			// edited markup back.
+			this.Editor.MouseDown += ( sender, e ) =>
+			{
+				if ( EmbeddableClickEventArgs.EmbeddableElementType.Link == e.ElementType || this.Editor.IsInEditMode )
+					return;
+
+				this.Focus();
+				this.Editor.EnterEditMode( e.EmbeddableElement );
+			};
+			this.LostFocus += ( sender, e ) => this.EndEdit();
+		}
+
+		internal void EndEdit()
+		{
+			if ( ! this.Editor.IsInEditMode )
+				return;
+
+			this.Markup = (string)this.Editor.Value;
+			this.Editor.ExitEditMode();
+			this.Invalidate();
+		}
+
+		protected override bool IsInputKey( Keys keyData )
+		{
+			return this.Editor.IsInputKey( keyData ) || base.IsInputKey( keyData );
 		}
 
 		/// <summary>The formatted value shown.</summary>

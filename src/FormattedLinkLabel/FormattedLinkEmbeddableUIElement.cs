@@ -146,7 +146,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		/// <summary>
 		/// Shows the value (the edited one in edit mode) in a formatted text element that fills the
-		/// element inside its borders.
+		/// element inside its borders (from the scroll position of the value being edited).
 		/// </summary>
 		protected override void PositionChildElements( )
 		{
@@ -155,7 +155,17 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			FormattedTextEditInfo editInfo = this.EditInfo;
 			this.formattedTextElem.Value = null != editInfo ? editInfo.Value : this.ParsedValue;
-			this.formattedTextElem.Rect = this.RectInsideBorders;
+
+			// A value being edited may be scrolled: the formatted text element starts that far up
+			// and left, and is that much taller and wider, so the part in view fills this element.
+			Rectangle rect = this.RectInsideBorders;
+			if ( null != editInfo )
+			{
+				Point scroll = editInfo.ScrollDelta;
+				rect = new Rectangle( rect.X - scroll.X, rect.Y - scroll.Y, rect.Width + scroll.X, rect.Height + scroll.Y );
+			}
+
+			this.formattedTextElem.Rect = rect;
 
 			this.ChildElements.Clear( );
 			this.ChildElements.Add( this.formattedTextElem );

@@ -260,7 +260,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		#region Dispose
 
 		/// <summary>
-		/// Releases the context menu of the edit info.
+		/// Releases the caret manager and the context menu of the edit info.
 		/// </summary>
 		public void Dispose( )
 		{
@@ -268,6 +268,8 @@ namespace Infragistics.Win.FormattedLinkLabel
 				return;
 
 			this.disposed = true;
+
+			this.DisposeEditing( );
 
 			if ( null != this.contextMenu )
 			{

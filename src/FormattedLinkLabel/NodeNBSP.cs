@@ -131,6 +131,22 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 			#endregion //PositionSelf
 
+			#region CreateUIElement
+		/// <summary>
+		/// Creates the element of the spaces; in edit mode it shows all the caret stops of the
+		/// node, as the elements of images and rules do.
+		/// </summary>
+		/// <param name="info"></param>
+		/// <param name="item"></param>
+		public override void CreateUIElement( ref PositionElementsInfo info, ItemBase item )
+		{
+			base.CreateUIElement( ref info, item );
+
+			if ( null != item.Elem && null != info.Cache.EditInfo )
+				item.Elem.CaretRange = new FormattedTextEditInfo.Range( 0, this.PrefixCaretPositionCount );
+		}
+			#endregion //CreateUIElement
+
 			#region PrefixCaretPositionCount
 		internal override int PrefixCaretPositionCount
 		{

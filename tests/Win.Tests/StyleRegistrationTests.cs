@@ -124,7 +124,7 @@ namespace Win.Tests
 					{
 						Message move = Message.Create( target.Handle, 0x200, IntPtr.Zero, (IntPtr)( 10 | ( 10 << 16 ) ) );
 						filter.PreFilterMessage( ref move );
-						DateTime until = DateTime.Now.AddMilliseconds( 1500 );
+						DateTime until = DateTime.Now.AddMilliseconds( 3000 );
 						while ( DateTime.Now < until )
 						{
 							Application.DoEvents();
