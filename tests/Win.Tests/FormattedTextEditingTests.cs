@@ -123,18 +123,6 @@ namespace Win.Tests
 			}
 		}
 
-		private static T Find<T>( UIElement element, Func<T, bool> match ) where T : UIElement
-		{
-			T found = element as T;
-			if ( null != found && match( found ) )
-				return found;
-			if ( element.HasChildElements )
-				foreach ( UIElement child in element.ChildElements )
-					if ( null != ( found = Find( child, match ) ) )
-						return found;
-			return null;
-		}
-
 		#endregion // Helpers
 
 		[Fact]
@@ -351,8 +339,8 @@ namespace Win.Tests
 				// The link is found at a point of its text, not at the plain text's.
 				Type anchor = typeof( FormattedLinkEditor ).Assembly.GetType( "Infragistics.Win.FormattedLinkLabel.NodeAnchor" );
 				MethodInfo nodeFromPoint = typeof( FormattedTextEditInfo ).GetMethod( "GetNodeFromPoint", BindingFlags.Instance | BindingFlags.NonPublic );
-				TextSectionUIElement first = Find<TextSectionUIElement>( e.Element, t => true );
-				TextSectionUIElement link = Find<TextSectionUIElement>( e.Element, t => t != first );
+				TextSectionUIElement first = FormattedTextTests.Find<TextSectionUIElement>( e.Element, t => true );
+				TextSectionUIElement link = FormattedTextTests.Find<TextSectionUIElement>( e.Element, t => t != first );
 				Assert.NotNull( nodeFromPoint.Invoke( e.Editor.EditInfo, new object[] { new Point( link.Rect.X + 2, link.Rect.Y + 2 ), anchor } ) );
 				Assert.Null( nodeFromPoint.Invoke( e.Editor.EditInfo, new object[] { new Point( first.Rect.X + 2, first.Rect.Y + 2 ), anchor } ) );
 				call( "ApplyStyle", new object[] { "text-align:center", true } );
@@ -463,7 +451,7 @@ namespace Win.Tests
 		{
 			using ( Editing e = new Editing( "Hello world" ) )
 			{
-				TextSectionUIElement text = Find<TextSectionUIElement>( e.Element, t => true );
+				TextSectionUIElement text = FormattedTextTests.Find<TextSectionUIElement>( e.Element, t => true );
 				int y = text.Rect.Top + text.Rect.Height / 2;
 
 				// A press that starts editing puts the caret where it is.
@@ -533,7 +521,7 @@ namespace Win.Tests
 		{
 			using ( Editing e = new Editing( "1<br/>2<br/>3<br/>4<br/>5<br/>6<br/>7<br/>8", new Size( 200, 40 ) ) )
 			{
-				Func<int> firstLineTop = () => Find<TextSectionUIElement>( e.Element, t => true ).Rect.Top;
+				Func<int> firstLineTop = () => FormattedTextTests.Find<TextSectionUIElement>( e.Element, t => true ).Rect.Top;
 				int top = firstLineTop();
 
 				typeof( Control ).GetMethod( "OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic )
@@ -551,7 +539,7 @@ namespace Win.Tests
 				Assert.True( e.CaretPosition < 13 );
 				e.Do( FormattedLinkEditorAction.DocumentEnd );
 				TextSectionUIElement last = null;
-				Find<TextSectionUIElement>( e.Element, t => { last = t; return false; } );
+				FormattedTextTests.Find<TextSectionUIElement>( e.Element, t => { last = t; return false; } );
 				Assert.True( last.Rect.Bottom <= e.Element.RectInsideBorders.Bottom && last.Rect.Top >= e.Element.RectInsideBorders.Top );
 			}
 		}

@@ -121,7 +121,7 @@ namespace Win.Tests
 			return list;
 		}
 
-		private static T Find<T>( UIElement element, Func<T, bool> match ) where T : UIElement
+		internal static T Find<T>( UIElement element, Func<T, bool> match ) where T : UIElement
 		{
 			T found = element as T;
 			if ( null != found && match( found ) )
