@@ -270,9 +270,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                                 }
                             }
 
-                            // This is a separate if, not else-if, so an nbsp reference also
-                            // reaches the else branch below and is added as a text node as well as
-                            // counted in a NodeNBSP.
+                            // An nbsp reference becomes a NodeNBSP only, not also a text node.
                             else if (EDSP == entityRefName)
                             {
                                 if (currentParent.LastChildNode is NodeEditSpace)
