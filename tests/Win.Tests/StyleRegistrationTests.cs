@@ -120,8 +120,10 @@ namespace Win.Tests
 
 				try
 				{
+					// The real pointer is put on the same point: its own moves reach the filter too.
 					Func<Control, bool> hover = target =>
 					{
+						Cursor.Position = target.PointToScreen( new Point( 10, 10 ) );
 						Message move = Message.Create( target.Handle, 0x200, IntPtr.Zero, (IntPtr)( 10 | ( 10 << 16 ) ) );
 						filter.PreFilterMessage( ref move );
 						DateTime until = DateTime.Now.AddMilliseconds( 3000 );
@@ -156,6 +158,7 @@ namespace Win.Tests
 					InspectedControl refused = new InspectedControl();
 					refused.Bounds = new Rectangle( 0, 50, 100, 40 );
 					form.Controls.Add( refused );
+					Cursor.Position = refused.PointToScreen( new Point( 10, 10 ) );
 					Message refusedMove = Message.Create( refused.Handle, 0x200, IntPtr.Zero, (IntPtr)( 10 | ( 10 << 16 ) ) );
 					filter.PreFilterMessage( ref refusedMove );
 					for ( int i = 0; i < 60; i++ )
