@@ -88,6 +88,10 @@ namespace Example
 			inspector.Bounds = new Rectangle( 8, 330, 200, 24 );
 			inspector.Text = "Role inspector";
 			inspector.CheckedChanged += ( sender, e ) => Infragistics.Win.AppStyling.Runtime.RoleSelectionUI.Enabled = inspector.Checked;
+			Label roleSelected = new Label();
+			roleSelected.Bounds = new Rectangle( 216, 334, 400, 20 );
+			Infragistics.Win.AppStyling.Runtime.RoleSelectionUI.RoleSelected += ( sender, e ) =>
+				roleSelected.Text = e.Action + ": " + ( null != e.RoleName ? e.RoleName : e.ComponentRoleName );
 			Label licence = new Label();
 			licence.Bounds = new Rectangle( 8, 360, 620, 40 );
 
@@ -102,6 +106,7 @@ namespace Example
 			}
 
 			this.Controls.Add( inspector );
+			this.Controls.Add( roleSelected );
 			this.Controls.Add( licence );
 			this.Controls.Add( host );
 			this.Controls.Add( formatted );
