@@ -147,13 +147,13 @@ namespace Infragistics.Win
 		/// </summary>
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			if ( 0 != ( requestedProps & AppearancePropFlags.BackColor ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
+			if ( Utilities.ShouldSetAppearanceProperty( ref appearance, ref requestedProps, AppearancePropFlags.BackColor ) )
 			{
 				appearance.BackColor = this.control.BackColor;
 				requestedProps &= ~AppearancePropFlags.BackColor;
 			}
 
-			if ( 0 != ( requestedProps & AppearancePropFlags.ForeColor ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) )
+			if ( Utilities.ShouldSetAppearanceProperty( ref appearance, ref requestedProps, AppearancePropFlags.ForeColor ) )
 			{
 				appearance.ForeColor = this.control.ForeColor;
 				requestedProps &= ~AppearancePropFlags.ForeColor;

@@ -169,9 +169,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual Graphics GetCachedGraphics( object ownerContext )
 		{
-			Control control = this.GetControl( ownerContext );
-
-			return null != control && control.IsHandleCreated ? control.CreateGraphics() : Graphics.FromImage( new Bitmap( 1, 1 ) );
+			return DrawUtility.GetCachedGraphics( this.GetControl( ownerContext ) );
 		}
 
 		/// <summary>Returns the spell checker of the value; none by default.</summary>
@@ -183,8 +181,7 @@ namespace Infragistics.Win
 		/// <summary>Releases a graphics from <see cref="GetCachedGraphics"/>.</summary>
 		public virtual void ReleaseCachedGraphics( Graphics graphics )
 		{
-			if ( null != graphics )
-				graphics.Dispose();
+			DrawUtility.ReleaseCachedGraphics( graphics );
 		}
 
 		#endregion //Graphics

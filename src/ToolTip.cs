@@ -339,19 +339,19 @@ namespace Infragistics.Win
 					role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
 			}
 
-			if ( 0 != ( requestedProps & AppearancePropFlags.BackColor ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
+			if ( Utilities.ShouldSetAppearanceProperty( ref appearance, ref requestedProps, AppearancePropFlags.BackColor ) )
 			{
 				appearance.BackColor = SystemColors.Info;
 				requestedProps &= ~AppearancePropFlags.BackColor;
 			}
 
-			if ( 0 != ( requestedProps & AppearancePropFlags.ForeColor ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) )
+			if ( Utilities.ShouldSetAppearanceProperty( ref appearance, ref requestedProps, AppearancePropFlags.ForeColor ) )
 			{
 				appearance.ForeColor = SystemColors.InfoText;
 				requestedProps &= ~AppearancePropFlags.ForeColor;
 			}
 
-			if ( 0 != ( requestedProps & AppearancePropFlags.BorderColor ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.BorderColor ) )
+			if ( Utilities.ShouldSetAppearanceProperty( ref appearance, ref requestedProps, AppearancePropFlags.BorderColor ) )
 			{
 				appearance.BorderColor = SystemColors.InfoText;
 				requestedProps &= ~AppearancePropFlags.BorderColor;
