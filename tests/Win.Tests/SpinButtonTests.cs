@@ -99,12 +99,7 @@ namespace Win.Tests
 				form.Controls.Add( control );
 				form.Show();
 				Press( control, 24, false );
-				DateTime until = DateTime.Now.AddMilliseconds( 700 );
-				while ( DateTime.Now < until )
-				{
-					Application.DoEvents();
-					System.Threading.Thread.Sleep( 10 );
-				}
+				ToolTipTests.Pump( 700 );
 				Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseUp, new MouseEventArgs( MouseButtons.Left, 1, 8, 24, 0 ) );
 
 				Assert.True( spin.Value > 2, spin.Value.ToString() );

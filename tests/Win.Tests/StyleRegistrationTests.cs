@@ -161,11 +161,7 @@ namespace Win.Tests
 					Cursor.Position = refused.PointToScreen( new Point( 10, 10 ) );
 					Message refusedMove = Message.Create( refused.Handle, 0x200, IntPtr.Zero, (IntPtr)( 10 | ( 10 << 16 ) ) );
 					filter.PreFilterMessage( ref refusedMove );
-					for ( int i = 0; i < 60; i++ )
-					{
-						Application.DoEvents();
-						System.Threading.Thread.Sleep( 10 );
-					}
+					ToolTipTests.Pump( 600 );
 					foreach ( Form open in Application.OpenForms )
 						Assert.False( open != form && open.Visible );
 				}

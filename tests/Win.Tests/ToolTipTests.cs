@@ -16,7 +16,7 @@ namespace Win.Tests
 			return bitmap;
 		}
 
-		private static void Pump( int milliseconds )
+		internal static void Pump( int milliseconds )
 		{
 			DateTime until = DateTime.Now.AddMilliseconds( milliseconds );
 			while ( DateTime.Now < until )
