@@ -99,6 +99,7 @@ namespace Win.Tests
 			WithSelector( selector =>
 			{
 				Color mixed = Color.FromArgb( 12, 34, 56 );
+				Color offered = Color.Empty;
 				Timer timer = new Timer { Interval = 100 };
 				timer.Tick += ( sender, e ) =>
 				{
@@ -108,7 +109,7 @@ namespace Win.Tests
 						if ( null != chooser )
 						{
 							timer.Stop();
-							Assert.Equal( Color.White.ToArgb(), chooser.Color.ToArgb() );
+							offered = chooser.Color;
 							chooser.Color = mixed;
 							chooser.DialogResult = DialogResult.OK;
 							return;
@@ -121,6 +122,7 @@ namespace Win.Tests
 				selector.DoubleClickWith( MouseButtons.Right );
 				timer.Dispose();
 
+				Assert.Equal( Color.White.ToArgb(), offered.ToArgb() );
 				Assert.Equal( mixed, selector.SelectedBackColor );
 				Assert.True( selector.ContainsColor( mixed ) );
 			} );

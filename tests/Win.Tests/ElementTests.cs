@@ -75,14 +75,14 @@ namespace Win.Tests
 		internal class HostControl : UltraControlBase
 		{
 			private HostRoot root;
-			public int Entered, Left;
+			public int Entered, Exited;
 
 			public HostControl()
 			{
 				this.Size = new Size( 80, 50 );
 				this.BackColor = Color.White;
 				this.MouseEnterElement += ( s, e ) => this.Entered++;
-				this.MouseLeaveElement += ( s, e ) => this.Left++;
+				this.MouseLeaveElement += ( s, e ) => this.Exited++;
 			}
 
 			public HostRoot Root { get { return (HostRoot)this.ControlUIElement; } }
@@ -174,7 +174,7 @@ namespace Win.Tests
 
 				Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseLeave, EventArgs.Empty );
 				Assert.Equal( 1, control.Root.Inner.Leaves );
-				Assert.Equal( 2, control.Left );
+				Assert.Equal( 2, control.Exited );
 			}
 		}
 

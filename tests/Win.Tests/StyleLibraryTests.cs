@@ -89,7 +89,7 @@ namespace Win.Tests
 			Assert.Equal( Color.Empty, normal.CreateAppearance( false, false, false ).ForeColor );
 
 			library.Resources.Remove( "Hot" );
-			Assert.Equal( 0, normal.Resources.Count );
+			Assert.Empty( normal.Resources );
 			library.UpdateStyleManager();
 
 			using ( TestRole role = new TestRole( "TestHost" ) )
