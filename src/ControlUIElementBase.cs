@@ -205,7 +205,6 @@ namespace Infragistics.Win
 			{
 				case ProcessEvent.MouseMove:
 				{
-					this.VerifyChildElements();
 					this.SetElementUnderMouse( this.ElementFromPoint( this.lastMousePosition, UIElementInputType.MouseEnterLeave ) );
 
 					UIElement target = null != this.captureElement ? this.captureElement : this.ElementFromPoint( this.lastMousePosition );
@@ -217,7 +216,6 @@ namespace Infragistics.Win
 				}
 				case ProcessEvent.MouseDown:
 				{
-					this.VerifyChildElements();
 					this.mouseDownClickElement = this.ElementFromPoint( this.lastMousePosition, UIElementInputType.MouseClick );
 
 					UIElement element = this.ElementFromPoint( this.lastMousePosition, UIElementInputType.MouseDownUp );

@@ -47,7 +47,7 @@ namespace Infragistics.Win
 		{
 			lock ( pens )
 			{
-				string key = penType.ToString() + color.ToArgb().ToString();
+				long key = ( (long)penType << 32 ) | (uint)color.ToArgb();
 				Pen pen = pens[ key ] as Pen;
 
 				if ( null == pen )

@@ -364,6 +364,12 @@ namespace Infragistics.Win
 			AppearancePropFlags requestedProps = AppearancePropFlags.FontData;
 			this.ResolveAppearance( ref appearance, ref requestedProps );
 
+			return this.CreateFont( ref appearance );
+		}
+
+		// The font of the resolved appearance on the owning control's font.
+		private Font CreateFont( ref AppearanceData appearance )
+		{
 			Font baseFont = null != this.owningControl ? this.owningControl.Font : SystemFonts.DefaultFont;
 			Font font = appearance.CreateFont( baseFont );
 			return null != font ? font : (Font)baseFont.Clone();
@@ -506,7 +512,7 @@ namespace Infragistics.Win
 				if ( null != this.toolTip.editor || 0 == this.toolTip.toolTipText.Length )
 					return;
 
-				using ( Font font = this.toolTip.CreateFont() )
+				using ( Font font = this.toolTip.CreateFont( ref drawParams.AppearanceData ) )
 				using ( SolidBrush brush = new SolidBrush( drawParams.AppearanceData.ForeColor ) )
 					drawParams.Graphics.DrawString( this.toolTip.toolTipText, font, brush, this.ContentRect, this.toolTip.stringFormat );
 			}

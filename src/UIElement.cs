@@ -156,7 +156,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public UIElement GetDescendant( Type type )
 		{
-			this.VerifyChildElements();
+			this.PositionChildElementsIfDirty();
 
 			if ( ! this.HasChildElements )
 				return null;
@@ -327,16 +327,23 @@ namespace Infragistics.Win
 		/// </summary>
 		public void VerifyChildElements()
 		{
-			if ( this.childElementsCollectionDirty )
-			{
-				this.childElementsCollectionDirty = false;
-				this.PositionChildElements();
-			}
+			this.PositionChildElementsIfDirty();
 
 			if ( this.HasChildElements )
 			{
 				foreach ( UIElement child in this.childElements )
 					child.VerifyChildElements();
+			}
+		}
+
+		// Positions the child elements if they are marked dirty. The walks that visit each child
+		// in turn (drawing, hit testing, searching) call it on each, so none walks a subtree twice.
+		private void PositionChildElementsIfDirty()
+		{
+			if ( this.childElementsCollectionDirty )
+			{
+				this.childElementsCollectionDirty = false;
+				this.PositionChildElements();
 			}
 		}
 
@@ -406,9 +413,10 @@ namespace Infragistics.Win
 		/// </summary>
 		internal void DrawElement( Graphics g, Rectangle invalidRect )
 		{
-			this.VerifyChildElements();
+			this.PositionChildElementsIfDirty();
 
-			Rectangle clip = this.ClipRect;
+			// The parent passes its own clip, so the element's rectangle within it is its ClipRect.
+			Rectangle clip = this.rectValue;
 			clip.Intersect( invalidRect );
 
 			if ( clip.Width <= 0 || clip.Height <= 0 )
@@ -531,7 +539,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public UIElement ElementFromPoint( Point point )
 		{
-			this.VerifyChildElements();
+			this.PositionChildElementsIfDirty();
 
 			if ( ! this.PointInElement( point, false, false ) )
 				return null;

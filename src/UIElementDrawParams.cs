@@ -82,8 +82,9 @@ namespace Infragistics.Win
 		public void DrawBackColor( Rectangle rect )
 		{
 			AppearanceData data = this.AppearanceData;
-			Color color = this.element != null && ! this.element.Enabled && data.HasPropertyBeenSet( AppearancePropFlags.BackColorDisabled ) ? data.BackColorDisabled : data.BackColor;
-			Color color2 = this.element != null && ! this.element.Enabled && data.HasPropertyBeenSet( AppearancePropFlags.BackColorDisabled2 ) ? data.BackColorDisabled2 : data.BackColor2;
+			bool disabled = this.element != null && ! this.element.Enabled;
+			Color color = disabled && data.HasPropertyBeenSet( AppearancePropFlags.BackColorDisabled ) ? data.BackColorDisabled : data.BackColor;
+			Color color2 = disabled && data.HasPropertyBeenSet( AppearancePropFlags.BackColorDisabled2 ) ? data.BackColorDisabled2 : data.BackColor2;
 
 			if ( color.IsEmpty || Alpha.Transparent == data.BackColorAlpha || rect.Width <= 0 || rect.Height <= 0 )
 				return;

@@ -9,7 +9,5 @@ namespace Infragistics.Win
 		ItemAdded,
 		/// <summary>An item was removed.</summary>
 		ItemRemoved,
-		/// <summary>All items were removed.</summary>
-		Cleared,
 	}
 }

@@ -69,21 +69,6 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// Removes all items.
-		/// </summary>
-		public void Clear()
-		{
-			foreach ( ValueListItem item in this.items )
-			{
-				item.SetCollection( null );
-				item.SubObjectPropChanged -= this.valueList.ItemPropChangeHandler;
-			}
-
-			this.items.Clear();
-			this.valueList.OnItemsChanged( ValueListChangeType.Cleared, null );
-		}
-
-		/// <summary>
 		/// Returns the index of the item, or -1.
 		/// </summary>
 		public int IndexOf( ValueListItem item )

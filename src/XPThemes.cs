@@ -18,9 +18,9 @@ namespace Infragistics.Win
 
 		private static EventHandler themeChanged = null;
 
-		private static ThemedScrollBar scrollBar = null;
-		private static ThemedSpinButton spinButton = null;
-		private static ThemedExplorer explorer = null;
+		private static readonly ThemedScrollBar scrollBar = new ThemedScrollBar();
+		private static readonly ThemedSpinButton spinButton = new ThemedSpinButton();
+		private static readonly ThemedExplorer explorer = new ThemedExplorer();
 
 		#endregion //Private Members
 
@@ -79,63 +79,27 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The theme item that draws scroll-bar parts, created on first use.
+		/// The theme item that draws scroll-bar parts.
 		/// </summary>
 		public static ThemedScrollBar ScrollBar
 		{
-			get
-			{
-				if ( null == XPThemes.scrollBar )
-				{
-					lock ( XPThemes.syncLock )
-					{
-						if ( null == XPThemes.scrollBar )
-							XPThemes.scrollBar = new ThemedScrollBar();
-					}
-				}
-
-				return XPThemes.scrollBar;
-			}
+			get { return XPThemes.scrollBar; }
 		}
 
 		/// <summary>
-		/// The theme item that draws spin-button parts, created on first use.
+		/// The theme item that draws spin-button parts.
 		/// </summary>
 		public static ThemedSpinButton SpinButton
 		{
-			get
-			{
-				if ( null == XPThemes.spinButton )
-				{
-					lock ( XPThemes.syncLock )
-					{
-						if ( null == XPThemes.spinButton )
-							XPThemes.spinButton = new ThemedSpinButton();
-					}
-				}
-
-				return XPThemes.spinButton;
-			}
+			get { return XPThemes.spinButton; }
 		}
 
 		/// <summary>
-		/// The theme item that draws explorer-bar parts, created on first use.
+		/// The theme item that draws explorer-bar parts.
 		/// </summary>
 		public static ThemedExplorer Explorer
 		{
-			get
-			{
-				if ( null == XPThemes.explorer )
-				{
-					lock ( XPThemes.syncLock )
-					{
-						if ( null == XPThemes.explorer )
-							XPThemes.explorer = new ThemedExplorer();
-					}
-				}
-
-				return XPThemes.explorer;
-			}
+			get { return XPThemes.explorer; }
 		}
 
 		#endregion //Properties

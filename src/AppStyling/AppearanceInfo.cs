@@ -297,13 +297,6 @@ namespace Infragistics.Win.AppStyling
 			return TypeDescriptor.GetConverter( type ).ConvertFromString( null, StyleUtilities.CultureInfo, value );
 		}
 
-		/// <summary>
-		/// Nothing to release.
-		/// </summary>
-		protected override void OnDispose()
-		{
-		}
-
 		#endregion //Methods
 	}
 }

@@ -149,21 +149,8 @@ namespace Infragistics.Win.AppStyling
 
 			ComponentStyleInfo info = source as ComponentStyleInfo;
 
-			if ( null == info )
-				return;
-
-			if ( UIElementButtonStyle.Default == this.buttonStyle )
-				this.buttonStyle = info.buttonStyle;
-			if ( HeaderStyle.Default == this.headerStyle )
-				this.headerStyle = info.headerStyle;
-			if ( ViewStyle.Default == this.viewStyle )
-				this.viewStyle = info.viewStyle;
-			if ( DefaultableBoolean.Default == this.useFlatMode )
-				this.useFlatMode = info.useFlatMode;
-			if ( DefaultableBoolean.Default == this.useOsThemes )
-				this.useOsThemes = info.useOsThemes;
-			if ( ResolutionOrder.Default == this.resolutionOrder )
-				this.resolutionOrder = info.resolutionOrder;
+			if ( null != info )
+				this.MergeSettings( info.buttonStyle, info.headerStyle, info.viewStyle, info.useFlatMode, info.useOsThemes, info.resolutionOrder );
 		}
 
 		/// <summary>
@@ -171,18 +158,24 @@ namespace Infragistics.Win.AppStyling
 		/// </summary>
 		internal void Merge( StyleSetInfo styleSet )
 		{
+			this.MergeSettings( styleSet.ButtonStyle, styleSet.HeaderStyle, styleSet.ViewStyle, styleSet.UseFlatMode, styleSet.UseOsThemes, styleSet.ResolutionOrder );
+		}
+
+		// Takes each given setting that this info leaves at its default.
+		private void MergeSettings( UIElementButtonStyle buttonStyle, HeaderStyle headerStyle, ViewStyle viewStyle, DefaultableBoolean useFlatMode, DefaultableBoolean useOsThemes, ResolutionOrder resolutionOrder )
+		{
 			if ( UIElementButtonStyle.Default == this.buttonStyle )
-				this.buttonStyle = styleSet.ButtonStyle;
+				this.buttonStyle = buttonStyle;
 			if ( HeaderStyle.Default == this.headerStyle )
-				this.headerStyle = styleSet.HeaderStyle;
+				this.headerStyle = headerStyle;
 			if ( ViewStyle.Default == this.viewStyle )
-				this.viewStyle = styleSet.ViewStyle;
+				this.viewStyle = viewStyle;
 			if ( DefaultableBoolean.Default == this.useFlatMode )
-				this.useFlatMode = styleSet.UseFlatMode;
+				this.useFlatMode = useFlatMode;
 			if ( DefaultableBoolean.Default == this.useOsThemes )
-				this.useOsThemes = styleSet.UseOsThemes;
+				this.useOsThemes = useOsThemes;
 			if ( ResolutionOrder.Default == this.resolutionOrder )
-				this.resolutionOrder = styleSet.ResolutionOrder;
+				this.resolutionOrder = resolutionOrder;
 		}
 
 		/// <summary>

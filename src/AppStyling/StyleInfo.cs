@@ -19,7 +19,6 @@ namespace Infragistics.Win.AppStyling
 		/// </summary>
 		internal static readonly StyleInfo Empty = new StyleInfo( null );
 
-		private StyleSetInfo owner;
 		private RoleState stateFlags = RoleState.None;
 		private StyleProperty propertyFlags = StyleProperty.None;
 		private List<StateInfo> states = null;
@@ -31,7 +30,6 @@ namespace Infragistics.Win.AppStyling
 
 		internal StyleInfo( StyleSetInfo owner )
 		{
-			this.owner = owner;
 		}
 
 		#endregion //Constructor
@@ -301,13 +299,6 @@ namespace Infragistics.Win.AppStyling
 
 			if ( state.ShouldSerialize( saveInfo.Options ) || saveInfo.SaveEmptyElements )
 				state.Save( saveInfo, ( (RoleState)bit ).ToString() );
-		}
-
-		/// <summary>
-		/// Nothing to release.
-		/// </summary>
-		protected override void OnDispose()
-		{
 		}
 
 		#endregion //Methods

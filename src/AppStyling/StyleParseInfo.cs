@@ -12,7 +12,6 @@ namespace Infragistics.Win.AppStyling
 
 		private StyleLoadOption loadOption;
 		private StyleLibraryInfo library;
-		private StyleLibraryCategories categories;
 
 		private string componentName = null;
 		private string sharedObjectName = null;
@@ -29,11 +28,13 @@ namespace Infragistics.Win.AppStyling
 		{
 		}
 
+		/// <summary>
+		/// The categories are not used: every element read is parsed.
+		/// </summary>
 		internal StyleParseInfo( StyleLoadOption loadOption, StyleLibraryInfo library, StyleLibraryCategories categories )
 		{
 			this.loadOption = loadOption;
 			this.library = library;
-			this.categories = categories;
 		}
 
 		#endregion //Constructors
@@ -57,11 +58,6 @@ namespace Infragistics.Win.AppStyling
 		internal StyleLibraryInfo Library
 		{
 			get { return this.library; }
-		}
-
-		internal StyleLibraryCategories Categories
-		{
-			get { return this.categories; }
 		}
 
 		/// <summary>The name of the component style being parsed.</summary>

@@ -129,36 +129,16 @@ namespace Infragistics.Win.AppStyling
 		/// </summary>
 		internal static object CalculateResolvedValue( ResolutionOrder order, object styleValue, object controlValue, object defaultValue, object finalDefaultValue )
 		{
-			object first, second;
+			ResolutionOrderInfo orderInfo = new ResolutionOrderInfo( order );
 
-			switch ( order )
-			{
-				case ResolutionOrder.ApplicationOnly:
-					first = styleValue;
-					second = null;
-					break;
-				case ResolutionOrder.ControlOnly:
-					first = controlValue;
-					second = null;
-					break;
-				case ResolutionOrder.ControlThenApplication:
-					first = controlValue;
-					second = styleValue;
-					break;
-				case ResolutionOrder.None:
-					first = second = null;
-					break;
-				default:
-					first = styleValue;
-					second = controlValue;
-					break;
-			}
+			if ( orderInfo.UseStyleBefore && null != styleValue && ! object.Equals( styleValue, defaultValue ) )
+				return styleValue;
 
-			if ( null != first && ! object.Equals( first, defaultValue ) )
-				return first;
+			if ( orderInfo.UseControlInfo && null != controlValue && ! object.Equals( controlValue, defaultValue ) )
+				return controlValue;
 
-			if ( null != second && ! object.Equals( second, defaultValue ) )
-				return second;
+			if ( orderInfo.UseStyleAfter && null != styleValue && ! object.Equals( styleValue, defaultValue ) )
+				return styleValue;
 
 			return finalDefaultValue;
 		}
@@ -268,13 +248,17 @@ namespace Infragistics.Win.AppStyling
 			if ( assembly != library )
 			{
 				bool referencesLibrary = false;
+				string libraryName = library.GetName().Name;
 
 				try
 				{
 					foreach ( AssemblyName name in assembly.GetReferencedAssemblies() )
 					{
-						if ( AreEqual( name.Name, library.GetName().Name ) )
+						if ( AreEqual( name.Name, libraryName ) )
+						{
 							referencesLibrary = true;
+							break;
+						}
 					}
 				}
 				catch ( Exception )

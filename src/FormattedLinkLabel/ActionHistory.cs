@@ -116,15 +116,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 			return ActionHistory.PerformTop( this.redoStack, this.undoStack, context );
 		}
 
-		/// <summary>
-		/// Forgets every action.
-		/// </summary>
-		internal void Clear()
-		{
-			this.undoStack.Clear();
-			this.redoStack.Clear();
-		}
-
 		private static bool PerformTop( Stack from, Stack to, object context )
 		{
 			if ( 0 == from.Count || ! ( (ActionBase)from.Peek() ).CanPerform( context ) )

@@ -479,7 +479,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				if ( ! this.embeddableElem.Enabled )
 					return true;
 
-				Control control = null != this.owner ? this.owner.GetControl( this.ownerContext ) : null;
+				Control control = this.OwnerControl;
 				return null != control && ! control.Enabled;
 			}
 		}
@@ -568,13 +568,13 @@ namespace Infragistics.Win.FormattedLinkLabel
 			}
 
 			// On that line, the element nearest horizontally.
-			Rectangle line = nearest.Rect;
+			FilterVerticallyConainedElements onLine = new FilterVerticallyConainedElements( nearest.Rect, false );
 			SectionUIElement target = null;
 			int targetDistance = int.MaxValue;
 
 			foreach ( SectionUIElement elem in elems )
 			{
-				if ( elem.Rect.Top >= line.Bottom || elem.Rect.Bottom <= line.Top )
+				if ( ! onLine.MeetsCriteria( elem ) )
 					continue;
 
 				int distance = FormattedTextEditInfo.GetDistance( point.X, elem.Rect.Left, elem.Rect.Right );
@@ -935,7 +935,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			if ( null == this.caretManager )
 				this.caretManager = new EditorCaretManager( this.editor );
 
-			Control control = null != this.owner ? this.owner.GetControl( this.ownerContext ) : null;
+			Control control = this.OwnerControl;
 			if ( this.caretManager.CurrentControl != control )
 				this.caretManager.Activate( control );
 
@@ -1498,10 +1498,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 				return this.caretPosition;
 
 			int result = -1;
+			FilterVerticallyConainedElements onLine = new FilterVerticallyConainedElements( caret, false );
 
 			foreach ( SectionUIElement elem in this.ElemsWithCaretRanges )
 			{
-				if ( elem.Rect.Top >= caret.Bottom || elem.Rect.Bottom <= caret.Top )
+				if ( ! onLine.MeetsCriteria( elem ) )
 					continue;
 
 				int start = this.GetElemCaretStart( elem );
@@ -1910,7 +1911,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 				bool performed = undo ? this.ActionHistory.Undo( this ) : this.ActionHistory.Redo( this );
 
-				this.CaretInfoCache.Invalidate( );
 				this.DirtyElem( true, true );
 
 				return performed;

@@ -165,9 +165,17 @@ namespace Infragistics.Win.FormattedLinkLabel
 		{
 			get
 			{
-				Control control = null != this.owner ? this.owner.GetControl( this.ownerContext ) : null;
+				Control control = this.OwnerControl;
 				return null != control && control.Focused;
 			}
+		}
+
+		/// <summary>
+		/// The control the value is edited in, as the owner gives it; null without an owner.
+		/// </summary>
+		private Control OwnerControl
+		{
+			get { return null != this.owner ? this.owner.GetControl( this.ownerContext ) : null; }
 		}
 
 		#endregion // Properties
@@ -192,7 +200,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 		internal void OnDragStart( Point mousePos )
 		{
 			this.SetNearestCaretPos( mousePos, false, false );
-			this.PivotPosition = this.CaretPosition;
 			this.isDragging = true;
 		}
 
@@ -204,9 +211,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			if ( ! this.isDragging )
 				return;
 
-			int pivot = this.PivotPosition;
-			this.SetNearestCaretPos( mousePos, false, false );
-			this.PivotPosition = pivot;
+			this.CaretPosition = this.GetCaretPositionFromPoint( mousePos, false, false );
 		}
 
 		/// <summary>
@@ -244,7 +249,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// </summary>
 		internal void ShowContextMenu( Point location )
 		{
-			Control control = null != this.owner ? this.owner.GetControl( this.ownerContext ) : null;
+			Control control = this.OwnerControl;
 
 			if ( null == control || FormattedTextMenuItems.None == this.editor.ContextMenuItems )
 				return;

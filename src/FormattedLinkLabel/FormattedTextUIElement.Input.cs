@@ -47,15 +47,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 			return false;
 		}
 
-		/// <summary>
-		/// Sets up the text smoothing of the graphics before the sections are drawn.
-		/// </summary>
-		protected override void DrawForeground( ref UIElementDrawParams drawParams )
-		{
-			this.InitializeTextSmoothingModeSetter( drawParams.Graphics );
-			base.DrawForeground( ref drawParams );
-		}
-
 		#endregion // Overrides
 
 		#region InitializeTextSmoothingModeSetter

@@ -85,14 +85,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 			get { return this.ownerContext; }
 		}
 
-		/// <summary>
-		/// The editor's element that shows the value; null when the value is only measured.
-		/// </summary>
-		internal FormattedLinkEmbeddableUIElement Element
-		{
-			get { return this.element; }
-		}
-
 		#endregion // Properties
 
 		#region ProcessLinkClickedEvent

@@ -76,16 +76,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// </summary>
 		internal void InsertChildNode( int index, NodeBase node )
 		{
-			if ( null == node )
-				throw new ArgumentNullException( "node" );
-
-			if ( null != node.parent )
-				node.parent.RemoveChildNode( node );
-
-			if ( null == this.childNodes )
-				this.childNodes = new ArrayList( 4 );
-
-			node.parent = this;
+			this.AdoptChildNode( node );
 			this.childNodes.Insert( index, node );
 		}
 

@@ -114,6 +114,16 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// </summary>
 		internal void AddChildNode( NodeBase node )
 		{
+			this.AdoptChildNode( node );
+			this.childNodes.Add( node );
+		}
+
+		/// <summary>
+		/// Removes the node from the parent it belongs to and makes this node its parent; the
+		/// caller puts it among the child nodes.
+		/// </summary>
+		private void AdoptChildNode( NodeBase node )
+		{
 			if ( null == node )
 				throw new ArgumentNullException( "node" );
 
@@ -124,7 +134,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 				this.childNodes = new ArrayList( 4 );
 
 			node.parent = this;
-			this.childNodes.Add( node );
 		}
 
 		#endregion // AddChildNode
@@ -298,10 +307,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// </summary>
 		internal NodeBase CloneSubtree( )
 		{
-			NodeBase clone = (NodeBase)this.MemberwiseClone( );
-			clone.parent = null;
-			clone.childNodes = null;
-			clone.style = null != this.style ? this.style.Clone( ) : null;
+			NodeBase clone = this.CloneShallow( );
 
 			if ( this.HasChildNodes )
 			{
@@ -669,16 +675,14 @@ namespace Infragistics.Win.FormattedLinkLabel
 		#region ResolveAppearance
 
 		/// <summary>
-		/// Resolves the appearance of the node: its own settings, then those of its ancestors,
-		/// then those of the owner. Each value is taken from the nearest source that sets it.
+		/// Resolves the appearance of the node: its own settings, then those of its ancestors.
+		/// Each value is taken from the nearest node that sets it; what none sets is left to the
+		/// caller to take from the owner.
 		/// </summary>
 		internal void ResolveAppearance( ref AppearanceData appData, ref ResolveAppearanceContext info )
 		{
 			for ( NodeBase n = this; null != n && 0 != info.flags; n = n.parent )
 				n.ResolveSelfAppearance( ref appData, ref info );
-
-			if ( 0 != info.flags && null != info.Owner )
-				info.Owner.ResolveAppearance( ref appData, ref info );
 		}
 
 		/// <summary>
@@ -900,13 +904,15 @@ namespace Infragistics.Win.FormattedLinkLabel
 		private Size PositionHelper( ref PositionElementsInfo info, Rectangle layoutRect )
 		{
 			Rectangle contentRect = layoutRect;
-			int horizontal, vertical;
-			this.GetBoxExtents( out horizontal, out vertical );
 			StyleInfo.MarginsInfo outer = this.GetOuterBox( );
 			StyleInfo.MarginsInfo padding = this.PaddingResolved;
+			int left = outer.Left.Value + ( null != padding ? padding.Left.Value : 0 );
+			int top = outer.Top.Value + ( null != padding ? padding.Top.Value : 0 );
+			int horizontal = left + outer.Right.Value + ( null != padding ? padding.Right.Value : 0 );
+			int vertical = top + outer.Bottom.Value + ( null != padding ? padding.Bottom.Value : 0 );
 
-			contentRect.X += outer.Left.Value + ( null != padding ? padding.Left.Value : 0 );
-			contentRect.Y += outer.Top.Value + ( null != padding ? padding.Top.Value : 0 );
+			contentRect.X += left;
+			contentRect.Y += top;
 			if ( contentRect.Width >= 0 )
 				contentRect.Width = Math.Max( 0, contentRect.Width - horizontal );
 			if ( contentRect.Height >= 0 )
@@ -920,25 +926,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			Rectangle used = info.calcSizeRect;
 			return new Size( Math.Max( 0, used.Right - contentRect.Left ) + horizontal, Math.Max( 0, used.Bottom - contentRect.Top ) + vertical );
-		}
-
-		/// <summary>
-		/// Gives the total horizontal and vertical space the margins, borders and padding of the
-		/// node take.
-		/// </summary>
-		internal void GetBoxExtents( out int horizontal, out int vertical )
-		{
-			StyleInfo.MarginsInfo outer = this.GetOuterBox( );
-			StyleInfo.MarginsInfo padding = this.PaddingResolved;
-
-			horizontal = outer.Left.Value + outer.Right.Value;
-			vertical = outer.Top.Value + outer.Bottom.Value;
-
-			if ( null != padding )
-			{
-				horizontal += padding.Left.Value + padding.Right.Value;
-				vertical += padding.Top.Value + padding.Bottom.Value;
-			}
 		}
 
 		/// <summary>

@@ -637,14 +637,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 			}
 
 			/// <summary>
-			/// The text trimming.
-			/// </summary>
-			internal TextTrimming TextTrimming
-			{
-				get { return this.textTrimming; }
-			}
-
-			/// <summary>
 			/// Returns true if text is cut where it does not fit; false for NoneWithLineLimit,
 			/// which only limits the lines.
 			/// </summary>

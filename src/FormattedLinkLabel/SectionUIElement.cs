@@ -201,14 +201,23 @@ namespace Infragistics.Win.FormattedLinkLabel
 				context.flags = backFlags;
 
 				if ( node is NodeHR )
-					node.ResolveAppearance( ref appData, ref context );
+					ResolveNodeAndOwnerAppearance( node, ref appData, ref context );
 				else
 					node.ResolveInlineAppearance( ref appData, ref context, this is BlockUIElement );
 			}
 
 			context.flags = flags & ~BACK_COLOR_FLAGS;
-			node.ResolveAppearance( ref appData, ref context );
+			ResolveNodeAndOwnerAppearance( node, ref appData, ref context );
 			flags = context.flags;
+		}
+
+		// The node's appearance, then the owner's for the values no node sets.
+		private static void ResolveNodeAndOwnerAppearance( NodeBase node, ref AppearanceData appData, ref ResolveAppearanceContext context )
+		{
+			node.ResolveAppearance( ref appData, ref context );
+
+			if ( 0 != context.flags && null != context.Owner )
+				context.Owner.ResolveAppearance( ref appData, ref context );
 		}
 
 		#endregion // Appearance

@@ -102,7 +102,7 @@ namespace Infragistics.Shared
 		/// </summary>
 		protected bool ShouldSerializeTag()
 		{
-			return null != this.tag && this.tag.GetType().IsSerializable;
+			return Infragistics.Shared.Serialization.Utils.IsSafelySerializable( this.tag );
 		}
 
 		/// <summary>

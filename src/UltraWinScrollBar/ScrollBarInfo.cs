@@ -14,7 +14,6 @@ namespace Infragistics.Win.UltraWinScrollBar
 	{
 		#region Member Variables
 
-		private Control control;
 		private Orientation orientation;
 		private ScrollBarLook scrollBarLook;
 		private int minimum = 0;
@@ -34,11 +33,11 @@ namespace Infragistics.Win.UltraWinScrollBar
 		#region Constructor
 
 		/// <summary>
-		/// Creates the state of a scroll bar shown in the given control.
+		/// Creates the state of a scroll bar shown in the given control. The control is not kept:
+		/// the bar's element knows the control it is in.
 		/// </summary>
 		public ScrollBarInfo( Control control, Orientation orientation, ScrollBarLook scrollBarLook )
 		{
-			this.control = control;
 			this.orientation = orientation;
 			this.scrollBarLook = scrollBarLook;
 		}
@@ -65,12 +64,6 @@ namespace Infragistics.Win.UltraWinScrollBar
 		#endregion //Events
 
 		#region Properties
-
-		/// <summary>The control the bar is shown in.</summary>
-		public Control Control
-		{
-			get { return this.control; }
-		}
 
 		/// <summary>The smallest value.</summary>
 		public int Minimum

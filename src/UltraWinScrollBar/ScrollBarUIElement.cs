@@ -141,16 +141,16 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			if ( 4 == buttonCount )
 			{
-				this.AddButton( oldElements, vertical ? ScrollBarItem.MinMaxUp : ScrollBarItem.MinMaxLeft, rect, start, buttonLength );
+				this.AddButton( this, oldElements, vertical ? ScrollBarItem.MinMaxUp : ScrollBarItem.MinMaxLeft, rect, start, buttonLength );
 				start += buttonLength;
 				end -= buttonLength;
-				this.AddButton( oldElements, vertical ? ScrollBarItem.MinMaxDown : ScrollBarItem.MinMaxRight, rect, end, buttonLength );
+				this.AddButton( this, oldElements, vertical ? ScrollBarItem.MinMaxDown : ScrollBarItem.MinMaxRight, rect, end, buttonLength );
 			}
 
-			this.AddButton( oldElements, vertical ? ScrollBarItem.ArrowUp : ScrollBarItem.ArrowLeft, rect, start, buttonLength );
+			this.AddButton( this, oldElements, vertical ? ScrollBarItem.ArrowUp : ScrollBarItem.ArrowLeft, rect, start, buttonLength );
 			start += buttonLength;
 			end -= buttonLength;
-			this.AddButton( oldElements, vertical ? ScrollBarItem.ArrowDown : ScrollBarItem.ArrowRight, rect, end, buttonLength );
+			this.AddButton( this, oldElements, vertical ? ScrollBarItem.ArrowDown : ScrollBarItem.ArrowRight, rect, end, buttonLength );
 
 			int trackLength = end - start;
 
@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			int thumbStart = start + (int)( (long)( trackLength - thumbLength ) * ( this.scrollInfo.Value - this.scrollInfo.Minimum ) / range );
 
 			if ( thumbStart > start )
-				this.AddTrackSection( track, oldElements, vertical ? ScrollBarItem.SubTrackUp : ScrollBarItem.SubTrackLeft, rect, start, thumbStart - start );
+				this.AddButton( track, oldElements, vertical ? ScrollBarItem.SubTrackUp : ScrollBarItem.SubTrackLeft, rect, start, thumbStart - start );
 
 			ThumbUIElement thumb = Find( oldElements, typeof( ThumbUIElement ), ScrollBarItem.Thumb ) as ThumbUIElement;
 
@@ -202,29 +202,20 @@ namespace Infragistics.Win.UltraWinScrollBar
 			track.ChildElements.Add( thumb );
 
 			if ( thumbStart + thumbLength < end )
-				this.AddTrackSection( track, oldElements, vertical ? ScrollBarItem.SubTrackDown : ScrollBarItem.SubTrackRight, rect, thumbStart + thumbLength, end - thumbStart - thumbLength );
+				this.AddButton( track, oldElements, vertical ? ScrollBarItem.SubTrackDown : ScrollBarItem.SubTrackRight, rect, thumbStart + thumbLength, end - thumbStart - thumbLength );
 		}
 
-		private void AddButton( ArrayList oldElements, ScrollBarItem item, Rectangle rect, int start, int length )
+		// Adds the button of the part to the parent (the scroll bar, or the track for a track
+		// section), reusing the old element of the part.
+		private void AddButton( UIElement parent, ArrayList oldElements, ScrollBarItem item, Rectangle rect, int start, int length )
 		{
 			PartButtonUIElement button = Find( oldElements, typeof( PartButtonUIElement ), item ) as PartButtonUIElement;
 
 			if ( null == button )
-				button = new PartButtonUIElement( this, this, item );
+				button = new PartButtonUIElement( this, parent, item );
 
 			button.Rect = Span( rect, this.IsVertical, start, length );
-			this.ChildElements.Add( button );
-		}
-
-		private void AddTrackSection( TrackUIElement track, ArrayList oldElements, ScrollBarItem item, Rectangle rect, int start, int length )
-		{
-			PartButtonUIElement section = Find( oldElements, typeof( PartButtonUIElement ), item ) as PartButtonUIElement;
-
-			if ( null == section )
-				section = new PartButtonUIElement( this, track, item );
-
-			section.Rect = Span( rect, this.IsVertical, start, length );
-			track.ChildElements.Add( section );
+			parent.ChildElements.Add( button );
 		}
 
 		private static UIElement Find( ArrayList elements, Type type, ScrollBarItem item )
