@@ -31,10 +31,16 @@ namespace Win.Tests
 			}
 		}
 
+		// The number of colour boxes in a row.
+		private static int Across( ColorSelector selector )
+		{
+			return ( selector.Width - SystemInformation.VerticalScrollBarWidth ) / selector.ColorBoxWidth;
+		}
+
 		// The centre of the box of the colour at the index, on the first page.
 		private static Point BoxPoint( ColorSelector selector, int index )
 		{
-			int across = ( selector.Width - SystemInformation.VerticalScrollBarWidth ) / selector.ColorBoxWidth;
+			int across = Across( selector );
 			return new Point( index % across * selector.ColorBoxWidth + selector.ColorBoxWidth / 2, index / across * selector.ColorBoxWidth + selector.ColorBoxWidth / 2 );
 		}
 
@@ -71,7 +77,7 @@ namespace Win.Tests
 			WithSelector( selector =>
 			{
 				selector.ColorSelectorMode = ColorSelectorMode.Single;
-				int across = ( selector.Width - SystemInformation.VerticalScrollBarWidth ) / selector.ColorBoxWidth;
+				int across = Across( selector );
 
 				selector.Key( Keys.Home );
 				Color first = selector.SelectedForeColor;

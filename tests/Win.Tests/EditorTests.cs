@@ -42,37 +42,9 @@ namespace Win.Tests
 			}
 		}
 
-		private class Root : ControlUIElementBase
+		private static TestHost SpinHost( Orientation orientation, out SpinHostElement element, out SpinEditorButton button, out ColorPickerEditor editor, out TestOwner owner )
 		{
-			public UIElement Child;
-			public Root( Control control ) : base( control, null ) { }
-
-			protected override void PositionChildElements()
-			{
-				this.ChildElements.Clear();
-				this.Child.Rect = new Rectangle( 0, 0, this.Rect.Width, this.Rect.Height );
-				this.ChildElements.Add( this.Child );
-			}
-		}
-
-		private class Host : UltraControlBase
-		{
-			public Root Root;
-			public void Key( Keys key ) { this.OnKeyDown( new KeyEventArgs( key ) ); }
-			protected override ControlUIElementBase ControlUIElement { get { return this.Root ?? ( this.Root = new Root( this ) ); } }
-		}
-
-		private static void Click( Control control, int x, int y )
-		{
-			MouseEventArgs e = new MouseEventArgs( MouseButtons.Left, 1, x, y, 0 );
-			Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseMove, e );
-			Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseDown, e );
-			Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseUp, e );
-		}
-
-		private static Host SpinHost( Orientation orientation, out SpinHostElement element, out SpinEditorButton button, out ColorPickerEditor editor, out TestOwner owner )
-		{
-			Host host = new Host();
+			TestHost host = new TestHost();
 			host.Size = Orientation.Vertical == orientation ? new Size( 16, 64 ) : new Size( 64, 16 );
 			owner = new TestOwner { Value = Color.Red, Control = host };
 			editor = new ColorPickerEditor();
@@ -92,38 +64,38 @@ namespace Win.Tests
 			TestOwner owner;
 			List<SpinButtonClickEventArgs> clicks = new List<SpinButtonClickEventArgs>();
 
-			using ( Host host = SpinHost( Orientation.Vertical, out element, out button, out editor, out owner ) )
+			using ( TestHost host = SpinHost( Orientation.Vertical, out element, out button, out editor, out owner ) )
 			{
 				button.Click += ( sender, e ) => clicks.Add( e );
 				Assert.True( editor.EnterEditMode( element ) );
 
 				// From the top: last, next, previous, first.
-				Click( host, 8, 8 );
-				Click( host, 8, 24 );
-				Click( host, 8, 40 );
-				Click( host, 8, 56 );
+				TestHost.ClickAt( host, 8, 8 );
+				TestHost.ClickAt( host, 8, 24 );
+				TestHost.ClickAt( host, 8, 40 );
+				TestHost.ClickAt( host, 8, 56 );
 				Assert.Equal( new[] { SpinButtonItem.Last, SpinButtonItem.NextItem, SpinButtonItem.PreviousItem, SpinButtonItem.First }, clicks.ConvertAll( e => e.ButtonType ).ToArray() );
 				Assert.Same( owner, clicks[ 0 ].Owner );
 				Assert.Equal( "context", clicks[ 0 ].OwnerContext );
 
 				// A step the button cannot take disables its button.
 				button.CanSpinNextItem = false;
-				Click( host, 8, 24 );
+				TestHost.ClickAt( host, 8, 24 );
 				Assert.Equal( 4, clicks.Count );
 			}
 
 			clicks.Clear();
 
-			using ( Host host = SpinHost( Orientation.Horizontal, out element, out button, out editor, out owner ) )
+			using ( TestHost host = SpinHost( Orientation.Horizontal, out element, out button, out editor, out owner ) )
 			{
 				button.Click += ( sender, e ) => clicks.Add( e );
 				editor.EnterEditMode( element );
 
 				// From the left: first, previous, next, last.
-				Click( host, 8, 8 );
-				Click( host, 24, 8 );
-				Click( host, 40, 8 );
-				Click( host, 56, 8 );
+				TestHost.ClickAt( host, 8, 8 );
+				TestHost.ClickAt( host, 24, 8 );
+				TestHost.ClickAt( host, 40, 8 );
+				TestHost.ClickAt( host, 56, 8 );
 				Assert.Equal( new[] { SpinButtonItem.First, SpinButtonItem.PreviousItem, SpinButtonItem.NextItem, SpinButtonItem.Last }, clicks.ConvertAll( e => e.ButtonType ).ToArray() );
 			}
 		}
@@ -137,18 +109,18 @@ namespace Win.Tests
 			TestOwner owner;
 			int clicks = 0;
 
-			using ( Host host = SpinHost( Orientation.Vertical, out element, out button, out editor, out owner ) )
+			using ( TestHost host = SpinHost( Orientation.Vertical, out element, out button, out editor, out owner ) )
 			{
 				button.Click += ( sender, e ) => clicks++;
-				Assert.Throws<NotSupportedException>( () => Click( host, 8, 24 ) );
+				Assert.Throws<NotSupportedException>( () => TestHost.ClickAt( host, 8, 24 ) );
 
 				owner.AlwaysRaise = true;
-				Click( host, 8, 24 );
+				TestHost.ClickAt( host, 8, 24 );
 				Assert.Equal( 1, clicks );
 
 				// Without an editor button every spin button is disabled.
 				element.Spin.Button = null;
-				Click( host, 8, 24 );
+				TestHost.ClickAt( host, 8, 24 );
 				Assert.Equal( 1, clicks );
 			}
 		}
@@ -156,7 +128,7 @@ namespace Win.Tests
 		[Fact]
 		public void ColorPickerElementDrawsBoxAndName()
 		{
-			using ( Host host = new Host() )
+			using ( TestHost host = new TestHost() )
 			{
 				host.Size = new Size( 120, 20 );
 				host.BackColor = Color.White;
@@ -206,7 +178,7 @@ namespace Win.Tests
 		[Fact]
 		public void EditModeHooksKeysAndMovesTheCaret()
 		{
-			using ( Host host = new Host() )
+			using ( TestHost host = new TestHost() )
 			{
 				host.Size = new Size( 120, 20 );
 				TestOwner owner = new TestOwner { Value = Color.Red, Control = host };
@@ -227,7 +199,7 @@ namespace Win.Tests
 				// A press on the element tells the editor; its handler starts editing.
 				EmbeddableMouseDownEventArgs down = null;
 				editor.MouseDown += ( sender, e ) => { down = e; editor.EnterEditMode( e.EmbeddableElement ); };
-				Click( host, 60, 10 );
+				TestHost.ClickAt( host, 60, 10 );
 				Assert.Same( element, down.EmbeddableElement );
 				Assert.Equal( EmbeddableClickEventArgs.EmbeddableElementType.Text, down.ElementType );
 				Assert.False( down.IsButton );

@@ -14,58 +14,12 @@ namespace Win.Tests
 	{
 		#region Helpers
 
-		private class Root : ControlUIElementBase
-		{
-			public UIElement Child;
-			public Root( Control control ) : base( control, null ) { }
-
-			protected override void PositionChildElements()
-			{
-				this.ChildElements.Clear();
-				if ( null == this.Child )
-					return;
-				this.Child.Rect = this.Rect;
-				this.ChildElements.Add( this.Child );
-			}
-		}
-
-		private class Host : UltraControlBase
-		{
-			public Root Root;
-			protected override ControlUIElementBase ControlUIElement { get { return this.Root ?? ( this.Root = new Root( this ) ); } }
-
-			public void Key( Keys keyData )
-			{
-				Invoke( "OnKeyDown", new KeyEventArgs( keyData ) );
-			}
-
-			public void Type( string text )
-			{
-				foreach ( char c in text )
-					Invoke( "OnKeyPress", new KeyPressEventArgs( c ) );
-			}
-
-			private void Invoke( string name, EventArgs e )
-			{
-				typeof( Control ).GetMethod( name, BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( this, new object[] { e } );
-			}
-		}
-
-		// The owner of one value, shown in the host control.
-		private class Owner : EmbeddableEditorOwnerBase
-		{
-			public object Value;
-			public Control Control;
-			public override object GetValue( object ownerContext ) { return this.Value; }
-			public override Control GetControl( object ownerContext ) { return this.Control; }
-		}
-
 		// An editor in edit mode on a shown host, over the markup.
 		private sealed class Editing : IDisposable
 		{
 			public Form Form = new Form();
-			public Host Host;
-			public Owner Owner;
+			public TestHost Host;
+			public EditorTests.TestOwner Owner;
 			public FormattedLinkEditor Editor = new FormattedLinkEditor( true );
 			public FormattedLinkEmbeddableUIElement Element;
 
@@ -73,10 +27,10 @@ namespace Win.Tests
 
 			public Editing( string markup, Size size )
 			{
-				this.Host = new Host { Size = size, BackColor = Color.White };
+				this.Host = new TestHost { Size = size, BackColor = Color.White };
 				this.Form.Controls.Add( this.Host );
 				this.Form.Show();
-				this.Owner = new Owner { Value = markup, Control = this.Host };
+				this.Owner = new EditorTests.TestOwner { Value = markup, Control = this.Host };
 				this.Element = (FormattedLinkEmbeddableUIElement)this.Editor.GetEmbeddableElement( this.Host.Root, this.Owner, null, false, false, false, false, null );
 				this.Host.Root.Child = this.Element;
 				this.Host.Root.DirtyChildElements();
@@ -439,7 +393,7 @@ namespace Win.Tests
 
 		#region Mouse, spell checking, scrolling
 
-		private static void Mouse( Host host, ControlUIElementBase.ProcessEvent what, Point point )
+		private static void Mouse( TestHost host, ControlUIElementBase.ProcessEvent what, Point point )
 		{
 			Cursor.Position = host.PointToScreen( point );
 			MouseButtons button = ControlUIElementBase.ProcessEvent.MouseMove == what ? MouseButtons.None : MouseButtons.Left;

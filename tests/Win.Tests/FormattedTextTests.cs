@@ -47,43 +47,16 @@ namespace Win.Tests
 			}
 		}
 
-		private class Root : ControlUIElementBase
-		{
-			public UIElement Child;
-			public Root( Control control ) : base( control, null ) { }
-
-			protected override void PositionChildElements()
-			{
-				this.ChildElements.Clear();
-				this.Child.Rect = this.Rect;
-				this.ChildElements.Add( this.Child );
-			}
-		}
-
-		private class Host : UltraControlBase
-		{
-			public Root Root;
-			protected override ControlUIElementBase ControlUIElement { get { return this.Root ?? ( this.Root = new Root( this ) ); } }
-		}
-
-		private class Owner : EmbeddableEditorOwnerBase
-		{
-			public object Value;
-			public Control Control;
-			public override object GetValue( object ownerContext ) { return this.Value; }
-			public override Control GetControl( object ownerContext ) { return this.Control; }
-		}
-
 		// A shown host, so that the mouse can be put over it: the elements read its position.
-		private static Host Show( Form form, Size size )
+		private static TestHost Show( Form form, Size size )
 		{
-			Host host = new Host { Size = size, BackColor = Color.White };
+			TestHost host = new TestHost { Size = size, BackColor = Color.White };
 			form.Controls.Add( host );
 			form.Show();
 			return host;
 		}
 
-		private static Bitmap Draw( Host host )
+		private static Bitmap Draw( TestHost host )
 		{
 			Bitmap bitmap = new Bitmap( host.Width, host.Height );
 			using ( Graphics g = Graphics.FromImage( bitmap ) )
@@ -104,14 +77,11 @@ namespace Win.Tests
 		private static bool IsBlue( Color c ) { return c.B > 150 && c.R < 100 && c.G < 100; }
 		private static bool IsPurple( Color c ) { return c.R > 80 && c.B > 80 && c.G < 60; }
 
-		private static void Click( Host host, Point point )
+		private static void Click( TestHost host, Point point )
 		{
 			// The element reads where the mouse is when the click comes.
 			Cursor.Position = host.PointToScreen( point );
-			MouseEventArgs e = new MouseEventArgs( MouseButtons.Left, 1, point.X, point.Y, 0 );
-			Utilities.ProcessEvent( host, ControlUIElementBase.ProcessEvent.MouseMove, e );
-			Utilities.ProcessEvent( host, ControlUIElementBase.ProcessEvent.MouseDown, e );
-			Utilities.ProcessEvent( host, ControlUIElementBase.ProcessEvent.MouseUp, e );
+			TestHost.ClickAt( host, point.X, point.Y );
 		}
 
 		private static System.Collections.Generic.List<TextSectionUIElement> Sections( UIElement element )
@@ -242,7 +212,7 @@ namespace Win.Tests
 		{
 			using ( Form form = new Form() )
 			{
-				Host host = Show( form, new Size( 200, 40 ) );
+				TestHost host = Show( form, new Size( 200, 40 ) );
 				Label label = new Label( host.Root );
 				host.Root.Child = label;
 				label.Value = new ParsedFormattedTextValue( "Go <a href=\"http://label.test/\" title=\"Tip\">there</a> now" );
@@ -286,8 +256,8 @@ namespace Win.Tests
 		{
 			using ( Form form = new Form() )
 			{
-				Host host = Show( form, new Size( 200, 40 ) );
-				Owner owner = new Owner { Value = "<b>Bold</b> <a href=\"http://editor.test/\">link</a>", Control = host };
+				TestHost host = Show( form, new Size( 200, 40 ) );
+				EditorTests.TestOwner owner = new EditorTests.TestOwner { Value = "<b>Bold</b> <a href=\"http://editor.test/\">link</a>", Control = host };
 				FormattedLinkEditor editor = new FormattedLinkEditor( false );
 				VisitedLinksCollection visited = new VisitedLinksCollection();
 				editor.VisitedLinksManager = visited;
@@ -343,7 +313,7 @@ namespace Win.Tests
 		{
 			using ( Form form = new Form() )
 			{
-				Host host = Show( form, new Size( 200, 80 ) );
+				TestHost host = Show( form, new Size( 200, 80 ) );
 				Label label = new Label( host.Root );
 				host.Root.Child = label;
 				label.Value = new ParsedFormattedTextValue( "<p style=\"text-align:right; background-color:Yellow; padding:2px\">right</p><hr/><img style=\"width:20px; height:10px; border-style:solid\"/>" );

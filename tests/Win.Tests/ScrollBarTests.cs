@@ -14,14 +14,6 @@ namespace Win.Tests
 	[Collection( "StyleManager" )]
 	public class ScrollBarTests
 	{
-		private static void Click( Control control, int x, int y )
-		{
-			MouseEventArgs e = new MouseEventArgs( MouseButtons.Left, 1, x, y, 0 );
-			Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseMove, e );
-			Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseDown, e );
-			Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseUp, e );
-		}
-
 		[Fact]
 		public void ArrowsTrackAndThumbMoveTheValue()
 		{
@@ -34,11 +26,11 @@ namespace Win.Tests
 				bar.Scroll += ( sender, e ) => scrolls.Add( e.Type );
 				bar.ValueChanged += ( sender, e ) => changes++;
 
-				Click( bar, 8, 190 );
+				TestHost.ClickAt( bar, 8, 190 );
 				Assert.Equal( 1, bar.Value );
-				Click( bar, 8, 150 );
+				TestHost.ClickAt( bar, 8, 150 );
 				Assert.Equal( 11, bar.Value );
-				Click( bar, 8, 5 );
+				TestHost.ClickAt( bar, 8, 5 );
 				Assert.Equal( 10, bar.Value );
 				Assert.Equal( new[] { ScrollEventType.SmallIncrement, ScrollEventType.LargeIncrement, ScrollEventType.SmallDecrement }, scrolls.ToArray() );
 				Assert.Equal( 3, changes );
@@ -60,7 +52,7 @@ namespace Win.Tests
 				Assert.Equal( 0, bar.Value );
 
 				bar.Enabled = false;
-				Click( bar, 8, 190 );
+				TestHost.ClickAt( bar, 8, 190 );
 				Assert.Equal( 0, bar.Value );
 			}
 		}

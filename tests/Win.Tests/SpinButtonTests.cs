@@ -95,15 +95,16 @@ namespace Win.Tests
 				CountingSpin spin = control.Root.Spin;
 				spin.Maximum = 100;
 
-				Form form = new Form();
-				form.Controls.Add( control );
-				form.Show();
-				Press( control, 24, false );
-				ToolTipTests.Pump( 700 );
-				Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseUp, new MouseEventArgs( MouseButtons.Left, 1, 8, 24, 0 ) );
+				using ( Form form = new Form() )
+				{
+					form.Controls.Add( control );
+					form.Show();
+					Press( control, 24, false );
+					ToolTipTests.Pump( 700 );
+					Utilities.ProcessEvent( control, ControlUIElementBase.ProcessEvent.MouseUp, new MouseEventArgs( MouseButtons.Left, 1, 8, 24, 0 ) );
 
-				Assert.True( spin.Value > 2, spin.Value.ToString() );
-				form.Dispose();
+					Assert.True( spin.Value > 2, spin.Value.ToString() );
+				}
 			}
 		}
 	}

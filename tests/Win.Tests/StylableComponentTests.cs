@@ -32,14 +32,12 @@ namespace Win.Tests
 
 		private class ManagedRoot : ControlUIElementBase
 		{
-			public UIElement Box;
 			public ManagedRoot( Control control, IUltraControl owner ) : base( control, owner ) { }
 
 			protected override void PositionChildElements()
 			{
 				this.ChildElements.Clear();
-				this.Box = new ElementTests.BoxElement( this, Color.Blue, new Rectangle( 0, 0, 10, 10 ) );
-				this.ChildElements.Add( this.Box );
+				this.ChildElements.Add( new ElementTests.BoxElement( this, Color.Blue, new Rectangle( 0, 0, 10, 10 ) ) );
 			}
 		}
 

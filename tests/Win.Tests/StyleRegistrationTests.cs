@@ -121,12 +121,13 @@ namespace Win.Tests
 				try
 				{
 					// The real pointer is put on the same point: its own moves reach the filter too.
-					Func<Control, bool> hover = target =>
+					// True once a tool tip shows within the wait.
+					Func<Control, int, bool> hover = ( target, wait ) =>
 					{
 						Cursor.Position = target.PointToScreen( new Point( 10, 10 ) );
 						Message move = Message.Create( target.Handle, 0x200, IntPtr.Zero, (IntPtr)( 10 | ( 10 << 16 ) ) );
 						filter.PreFilterMessage( ref move );
-						DateTime until = DateTime.Now.AddMilliseconds( 3000 );
+						DateTime until = DateTime.Now.AddMilliseconds( wait );
 						while ( DateTime.Now < until )
 						{
 							Application.DoEvents();
@@ -144,7 +145,7 @@ namespace Win.Tests
 						return filter.PreFilterMessage( ref down );
 					};
 
-					Assert.True( hover( control ), "tool tip" );
+					Assert.True( hover( control, 3000 ), "tool tip" );
 					Assert.True( key( Keys.D1 ), "key 1" );
 					Assert.True( key( Keys.C ) );
 					Assert.False( key( Keys.X ) );
@@ -158,12 +159,7 @@ namespace Win.Tests
 					InspectedControl refused = new InspectedControl();
 					refused.Bounds = new Rectangle( 0, 50, 100, 40 );
 					form.Controls.Add( refused );
-					Cursor.Position = refused.PointToScreen( new Point( 10, 10 ) );
-					Message refusedMove = Message.Create( refused.Handle, 0x200, IntPtr.Zero, (IntPtr)( 10 | ( 10 << 16 ) ) );
-					filter.PreFilterMessage( ref refusedMove );
-					ToolTipTests.Pump( 600 );
-					foreach ( Form open in Application.OpenForms )
-						Assert.False( open != form && open.Visible );
+					Assert.False( hover( refused, 600 ) );
 				}
 				finally
 				{

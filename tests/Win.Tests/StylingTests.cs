@@ -165,8 +165,9 @@ namespace Win.Tests
 			using ( TestRole targeted = new TestRole( "Other" ) )
 			{
 				named.StyleSetName = "Base";
-				Assert.Equal( Color.Black, Resolve( named.GetRole( "TestButton" ), RoleState.Normal ).BorderColor );
-				Assert.Equal( Color.Gray, Resolve( named.GetRole( "TestButton" ), RoleState.Normal ).BackColor );
+				AppearanceData button = Resolve( named.GetRole( "TestButton" ), RoleState.Normal );
+				Assert.Equal( Color.Black, button.BorderColor );
+				Assert.Equal( Color.Gray, button.BackColor );
 				Assert.Equal( "Blue", targeted.StyleSetNameResolved );
 			}
 		}
