@@ -14,6 +14,9 @@ namespace Infragistics.Win
 	{
 		private static Dictionary<Control, DropDownFormBase> dropDowns = new Dictionary<Control, DropDownFormBase>();
 
+		// Watches mouse presses while any drop-down is open; null while none is.
+		private static PressMessageFilter pressFilter;
+
 		private DropDownManager()
 		{
 		}
@@ -62,6 +65,13 @@ namespace Infragistics.Win
 			// Where showing the form takes the focus anyway (Mono), a focused owner gets it back.
 			bool ownerFocused = owner.ContainsFocus;
 			dropDowns[ owner ] = form;
+
+			if ( null == DropDownManager.pressFilter )
+			{
+				DropDownManager.pressFilter = new PressMessageFilter();
+				Utilities.AddPreFilterMessageFilter( DropDownManager.pressFilter );
+			}
+
 			form.Show();
 
 			if ( parameters.TakeFocus )
@@ -120,10 +130,70 @@ namespace Infragistics.Win
 				return;
 
 			dropDowns.Remove( owner );
+
+			if ( 0 == dropDowns.Count && null != DropDownManager.pressFilter )
+			{
+				Utilities.RemovePreFilterMessageFilter( DropDownManager.pressFilter );
+				DropDownManager.pressFilter = null;
+			}
+
 			form.CloseUp();
 		}
 
 		#endregion //CloseDropDown
+
+		#region PressMessageFilter
+
+		/// <summary>
+		/// Closes each drop-down that a mouse press falls outside of, where the press is not in
+		/// its owner's exclusion rectangle either (that is left to the owner). The press itself
+		/// goes on to its control.
+		/// </summary>
+		private class PressMessageFilter : IMessageFilter
+		{
+			private const int WM_NCLBUTTONDOWN = 0x00A1;
+			private const int WM_NCRBUTTONDOWN = 0x00A4;
+			private const int WM_NCMBUTTONDOWN = 0x00A7;
+			private const int WM_LBUTTONDOWN = 0x0201;
+			private const int WM_RBUTTONDOWN = 0x0204;
+			private const int WM_MBUTTONDOWN = 0x0207;
+
+			bool IMessageFilter.PreFilterMessage( ref Message m )
+			{
+				switch ( m.Msg )
+				{
+					case WM_LBUTTONDOWN:
+					case WM_RBUTTONDOWN:
+					case WM_MBUTTONDOWN:
+					case WM_NCLBUTTONDOWN:
+					case WM_NCRBUTTONDOWN:
+					case WM_NCMBUTTONDOWN:
+						Control control = Control.FromChildHandle( m.HWnd );
+
+						if ( null == control )
+							break;
+
+						// A client press is in the control's coordinates, a non-client one in
+						// the screen's.
+						Point point = new Point( Utilities.GetXLParam( m.LParam ), Utilities.GetYLParam( m.LParam ) );
+
+						if ( m.Msg >= WM_LBUTTONDOWN )
+							point = control.PointToScreen( point );
+
+						foreach ( KeyValuePair<Control, DropDownFormBase> pair in new List<KeyValuePair<Control, DropDownFormBase>>( dropDowns ) )
+						{
+							if ( ! pair.Value.Bounds.Contains( point ) &&
+								! pair.Key.RectangleToScreen( pair.Value.ExclusionRect ).Contains( point ) )
+								DropDownManager.CloseDropDown( pair.Key );
+						}
+						break;
+				}
+
+				return false;
+			}
+		}
+
+		#endregion //PressMessageFilter
 
 		#region DropDownFormBase
 
@@ -157,6 +227,11 @@ namespace Infragistics.Win
 			protected override bool ShowWithoutActivation
 			{
 				get { return true; }
+			}
+
+			internal Rectangle ExclusionRect
+			{
+				get { return this.parameters.ExclusionRect; }
 			}
 
 			internal void CloseUp()

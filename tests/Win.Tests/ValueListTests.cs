@@ -142,6 +142,40 @@ namespace Win.Tests
 		}
 
 		[Fact]
+		public void APressOutsideTheListAndTheEditRectClosesItWithoutCommitting()
+		{
+			WithList( ( list, owner ) =>
+			{
+				int commits = 0;
+				list.SelectionChangeCommitted += ( sender, e ) => commits++;
+				FieldInfo filterField = typeof( DropDownManager ).GetField( "pressFilter", BindingFlags.Static | BindingFlags.NonPublic );
+
+				// A press as the application's filters see it: client points, or screen points where non-client.
+				Action<int, Control, Point> press = ( msg, control, point ) =>
+				{
+					Message down = Message.Create( control.Handle, msg, IntPtr.Zero, (IntPtr)( point.X | ( point.Y << 16 ) ) );
+					Assert.False( ( (IMessageFilter)filterField.GetValue( null ) ).PreFilterMessage( ref down ) );
+				};
+
+				list.ShowDropDown( EditRect, 2 );
+				press( 0x201, DropDownForm().Controls[ 0 ], new Point( 10, 5 ) );
+				press( 0x204, owner, new Point( 50, 10 ) );
+				Assert.True( list.IsDroppedDown );
+
+				press( 0x201, owner.Parent, new Point( 250, 250 ) );
+				Assert.False( list.IsDroppedDown );
+				Assert.Equal( 1, owner.CloseUps );
+				Assert.Equal( 0, commits );
+				Assert.Equal( 2, list.SelectedIndex );
+				Assert.Null( filterField.GetValue( null ) );
+
+				list.ShowDropDown( EditRect, 2 );
+				press( 0xA1, owner.Parent, owner.Parent.PointToScreen( new Point( 250, 250 ) ) );
+				Assert.False( list.IsDroppedDown );
+			} );
+		}
+
+		[Fact]
 		public void WheelScrollsWithinRangeAndAClickCommitsTheItemInView()
 		{
 			WithList( ( list, owner ) =>
