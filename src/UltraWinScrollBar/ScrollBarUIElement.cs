@@ -84,6 +84,12 @@ namespace Infragistics.Win.UltraWinScrollBar
 			get { return Orientation.Vertical == this.Orientation; }
 		}
 
+		/// <summary>The role the bar takes its look from, or null.</summary>
+		public override UIRole UIRole
+		{
+			get { return this.StyleInfo.GetRole( ScrollBarItem.ScrollBar ); }
+		}
+
 		#endregion //Properties
 
 		#region Methods
@@ -314,6 +320,11 @@ namespace Infragistics.Win.UltraWinScrollBar
 				get { return this.scrollBar.StyleInfo.ButtonStyleResolved; }
 			}
 
+			public override UIRole UIRole
+			{
+				get { return this.scrollBar.StyleInfo.GetRole( this.item ); }
+			}
+
 			private static ScrollButton DirectionOf( ScrollBarItem item )
 			{
 				switch ( item )
@@ -397,6 +408,11 @@ namespace Infragistics.Win.UltraWinScrollBar
 				this.PrimaryContext = ScrollBarItem.Track;
 			}
 
+			public override UIRole UIRole
+			{
+				get { return this.scrollBar.StyleInfo.GetRole( ScrollBarItem.Track ); }
+			}
+
 			protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 			{
 				this.scrollBar.StyleInfo.ResolveAppearance( ScrollBarItem.Track, UIElementButtonState.None, ref appearance, ref requestedProps );
@@ -431,6 +447,11 @@ namespace Infragistics.Win.UltraWinScrollBar
 			public override UIElementButtonStyle ButtonStyle
 			{
 				get { return this.scrollBar.StyleInfo.ButtonStyleResolved; }
+			}
+
+			public override UIRole UIRole
+			{
+				get { return this.scrollBar.StyleInfo.GetRole( ScrollBarItem.Thumb ); }
 			}
 
 			protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )

@@ -120,12 +120,15 @@ namespace Win.Tests
 
 				try
 				{
-					// The real pointer is put on the same point: its own moves reach the filter too.
-					// True once a tool tip shows within the wait.
+					// The real pointer is put there first: its own move, and its leaving the last
+					// control (which Mono reports after that move), reach the filter before the
+					// move on by a pixel. True once a tool tip shows within the wait.
 					Func<Control, int, bool> hover = ( target, wait ) =>
 					{
 						Cursor.Position = target.PointToScreen( new Point( 10, 10 ) );
-						Message move = Message.Create( target.Handle, 0x200, IntPtr.Zero, (IntPtr)( 10 | ( 10 << 16 ) ) );
+						System.Threading.Thread.Sleep( 50 );
+						Application.DoEvents();
+						Message move = Message.Create( target.Handle, 0x200, IntPtr.Zero, (IntPtr)( 11 | ( 10 << 16 ) ) );
 						filter.PreFilterMessage( ref move );
 						DateTime until = DateTime.Now.AddMilliseconds( wait );
 						while ( DateTime.Now < until )
@@ -153,6 +156,18 @@ namespace Win.Tests
 					Assert.Equal( RoleSelectionAction.SelectRole, selected[ 0 ].Action );
 					Assert.Equal( RoleSelectionAction.SelectComponentRole, selected[ 1 ].Action );
 					Assert.Equal( "TestHost", selected[ 1 ].ComponentRoleName );
+
+					// The scroll bar's parts give the roles they take their look from.
+					Infragistics.Win.UltraWinScrollBar.UltraScrollBar bar = new Infragistics.Win.UltraWinScrollBar.UltraScrollBar();
+					bar.Bounds = new Rectangle( 0, 100, 20, 150 );
+					form.Controls.Add( bar );
+					// Its parts are laid out when it is first drawn, as before any real hover.
+					bar.Refresh();
+					Assert.True( hover( bar, 3000 ), "scroll bar tool tip" );
+					Assert.True( key( Keys.D1 ) );
+					Assert.True( key( Keys.C ) );
+					Assert.Equal( "ScrollBarArrowUp", selected[ 2 ].RoleName );
+					Assert.Equal( "UltraScrollBar", selected[ 3 ].ComponentRoleName );
 
 					// A host that refuses the UI gets no tool tip.
 					refuse = true;
