@@ -51,9 +51,11 @@ namespace Example
 			this.Invalidate();
 		}
 
+		// The editor never claims a key with Ctrl, but Mono's container takes Ctrl+arrows as focus
+		// moves, so the host also claims what the editor claims without the Ctrl.
 		protected override bool IsInputKey( Keys keyData )
 		{
-			return this.Editor.IsInputKey( keyData ) || base.IsInputKey( keyData );
+			return this.Editor.IsInputKey( keyData ) || this.Editor.IsInputKey( keyData & ~Keys.Control ) || base.IsInputKey( keyData );
 		}
 
 		/// <summary>The formatted value shown.</summary>

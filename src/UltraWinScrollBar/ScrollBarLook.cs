@@ -1921,7 +1921,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			if ( this.HasTrackAppearanceVertical && propChangeInfo.Source == this.trackAppearanceVerticalHolder.RootAppearance )
 			{
-				this.NotifyPropChange( ScrollBarPropertyIds.TrackAppearance, propChangeInfo );
+				this.NotifyPropChange( ScrollBarPropertyIds.TrackAppearanceVertical, propChangeInfo );
 				return;
 			}
 		}
@@ -2827,7 +2827,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 				// we want to use the scrollbar system color (i.e. SystemColors.ScrollBar). In
 				// all other cases, we want to light the color up by 255 and use that as our trough
 				//
-				if ( this.Appearance.BackColor == SystemColors.Control )
+				if ( backColor == SystemColors.Control )
 					appearance.BackColor = SystemColors.ScrollBar;
 				else
 					appearance.BackColor = DrawUtility.LightLight( backColor );

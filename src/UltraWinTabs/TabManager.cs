@@ -87,11 +87,11 @@ namespace Infragistics.Win.UltraWinTabs
 
 		/// <summary>
 		/// Returns true if the highlight element of the tab should draw nothing at all: when
-		/// there is no tab or the tab does not hot track.
+		/// there is no tab.
 		/// </summary>
 		public bool ShouldSuppressTabHighlightGlow( ITabItem tab )
 		{
-			return null == tab || ! tab.HotTrack;
+			return null == tab;
 		}
 
 		/// <summary>

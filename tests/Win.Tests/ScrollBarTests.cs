@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinScrollBar;
 using Xunit;
@@ -100,6 +101,15 @@ namespace Win.Tests
 			flags = AppearancePropFlags.ForeColor | AppearancePropFlags.BackColor;
 			look.ResolveScrollThumbAppearance( ref thumb, ref flags, Orientation.Vertical );
 			Assert.Equal( Color.Green, thumb.ForeColor );
+
+			// A bar of the control colour has the system trough, and resolving creates no general appearance.
+			ScrollBarLook plain = new ScrollBarLook();
+			plain.AppearanceVertical.BackColor = SystemColors.Control;
+			AppearanceData track = new AppearanceData();
+			flags = AppearancePropFlags.BackColor;
+			plain.ResolveScrollTrackAppearance( ref track, ref flags, Orientation.Vertical );
+			Assert.Equal( SystemColors.ScrollBar, track.BackColor );
+			Assert.False( plain.HasAppearance );
 		}
 
 		[Fact]
@@ -116,6 +126,13 @@ namespace Win.Tests
 			ScrollBarLook copy = (ScrollBarLook)formatter.Deserialize( stream );
 			Assert.Equal( Color.Orange, copy.ButtonAppearance.BackColor );
 			Assert.Equal( ScrollBarViewStyle.Office2007, copy.ViewStyle );
+
+			// Each part's appearance reports its own change.
+			List<PropChangeInfo> changes = new List<PropChangeInfo>();
+			look.SubObjectPropChanged += change => changes.Add( change );
+			look.TrackAppearanceVertical.BackColor = Color.Teal;
+			look.TrackAppearanceHorizontal.BackColor = Color.Teal;
+			Assert.Equal( new Enum[] { ScrollBarPropertyIds.TrackAppearanceVertical, ScrollBarPropertyIds.TrackAppearanceHorizontal }, changes.ConvertAll( change => change.PropId ) );
 
 			ScrollBarLook clone = look.Clone();
 			clone.ButtonAppearance.BackColor = Color.Teal;

@@ -11,8 +11,9 @@ namespace Win.Tests
 		private class Tab : ITabItem, ITabProvider
 		{
 			public TabState State;
+			public bool Hot = true;
 
-			public bool HotTrack { get { return true; } }
+			public bool HotTrack { get { return this.Hot; } }
 
 			public TabState GetTabItemState( ITabItem tab ) { return this.State; }
 
@@ -32,9 +33,9 @@ namespace Win.Tests
 		}
 
 		// Draws a tab highlight at (44, 22, 30, 24) on the white root of the host control.
-		private static Bitmap Draw( TabStyle style, TabState state, bool selected )
+		private static Bitmap Draw( TabStyle style, TabState state, bool selected, bool hotTrack = true )
 		{
-			Tab tab = new Tab { State = state };
+			Tab tab = new Tab { State = state, Hot = hotTrack };
 			TabManager manager = new TabManager( tab ) { StyleResolved = style, SelectedTabItem = selected ? tab : null };
 			Bitmap bitmap = new Bitmap( 80, 50 );
 
@@ -74,8 +75,8 @@ namespace Win.Tests
 				Assert.Equal( white, bitmap.GetPixel( 44, 34 ).ToArgb() );
 			}
 
-			// Not hot, or another style: the base border and no glow.
-			foreach ( Bitmap bitmap in new[] { Draw( TabStyle.Office2007Ribbon, TabState.Normal, true ), Draw( TabStyle.Standard, TabState.Hot, true ) } )
+			// Not hot, not hot tracking, or another style: the base border and no glow.
+			foreach ( Bitmap bitmap in new[] { Draw( TabStyle.Office2007Ribbon, TabState.Normal, true ), Draw( TabStyle.Office2007Ribbon, TabState.Hot, true, false ), Draw( TabStyle.Standard, TabState.Hot, true ) } )
 			{
 				using ( bitmap )
 				{
