@@ -52,10 +52,10 @@ namespace Example
 		}
 
 		// The editor never claims a key with Ctrl, but Mono's container takes Ctrl+arrows as focus
-		// moves, so the host also claims what the editor claims without the Ctrl.
+		// moves, so the host claims what the editor claims without the Ctrl.
 		protected override bool IsInputKey( Keys keyData )
 		{
-			return this.Editor.IsInputKey( keyData ) || this.Editor.IsInputKey( keyData & ~Keys.Control ) || base.IsInputKey( keyData );
+			return this.Editor.IsInputKey( keyData & ~Keys.Control ) || base.IsInputKey( keyData );
 		}
 
 		/// <summary>The formatted value shown.</summary>
