@@ -45,7 +45,12 @@ namespace Example
 		internal void DropDownFruits( Rectangle editRect )
 		{
 			this.Focus();
-			this.Fruits.ShowDropDown( editRect, this.Fruits.SelectedIndex );
+
+			// The arrow toggles the list; the drop-down manager leaves a press on it to the owner.
+			if ( this.Fruits.IsDroppedDown )
+				this.Fruits.CloseUp();
+			else
+				this.Fruits.ShowDropDown( editRect, this.Fruits.SelectedIndex );
 		}
 
 		protected override bool IsInputKey( Keys keyData )
