@@ -94,6 +94,12 @@ namespace Win.Tests
 
 			using ( TestRole role = new TestRole( "TestHost" ) )
 				Assert.Equal( Color.Empty, StylingTests.Resolve( role.GetRole( "TestButton" ), RoleState.Normal ).ForeColor );
+
+			// A library whose style sets were never read.
+			ApplicationStyleLibrary fresh = new ApplicationStyleLibrary();
+			fresh.Resources.Add( "Cold" ).Name = "Ice";
+			fresh.Resources.Remove( "Ice" );
+			Assert.Equal( 0, fresh.Resources.Count );
 		}
 
 		[Fact]

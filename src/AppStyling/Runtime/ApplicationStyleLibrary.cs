@@ -360,8 +360,11 @@ namespace Infragistics.Win.AppStyling.Runtime
 		/// </summary>
 		private void RefreshStateResources( )
 		{
-			// Reads the field, not StyleSets, so a null field here throws rather than creating the
-			// collection.
+			// Reads the field, not StyleSets; a collection never created has nothing to refresh and
+			// will build from the current info on first access.
+			if ( null == this.styleSets )
+				return;
+
 			for ( int i = 0; i < this.styleSets.Count; i++ )
 			{
 				StyleSetSettings settings = this.styleSets[i];
