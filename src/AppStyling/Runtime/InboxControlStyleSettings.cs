@@ -132,7 +132,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 					// later pushes the resolved name.
 					if ( this.IsInitialized )
 					{
-						this.ComponentRole.StyleSetName = value;
+						this.ComponentRole.StyleSetName = this.StyleSetNameResolved;
 					}
 
 					// use the enum of the specific instance property to set
