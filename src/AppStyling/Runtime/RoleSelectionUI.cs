@@ -740,7 +740,7 @@ namespace Infragistics.Win.AppStyling.Runtime
 				// In cases such as Windows Forms tabs, converting the 
 				// messages directly to client messages is the easiest solution.
 				// 
-				if (m.Msg == WM_NCMOUSEMOVE && ctrl.IsHandleCreated)
+				if ((m.Msg == WM_NCMOUSEMOVE || m.Msg == WM_MOUSEWHEEL) && ctrl.IsHandleCreated)
 					pt = ctrl.PointToClient(pt);
 				
 				return this.ProcessMouseOverElement(pt, ctrl);
