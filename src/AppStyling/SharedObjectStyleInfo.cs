@@ -58,7 +58,7 @@ namespace Infragistics.Win.AppStyling
 			{
 				if ( "name" == reader.LocalName )
 				{
-					parseInfo.ComponentName = reader.Value;
+					parseInfo.SharedObjectName = reader.Value;
 				}
 			} while ( reader.MoveToNextAttribute() );
 
