@@ -246,8 +246,8 @@ namespace Infragistics.Win.AppStyling
         }
 
         /// <summary>
-        /// Style sets and resources are cloned into the new library, but the target component table
-        /// is shared by reference, so later target changes show in both.
+        /// Style sets and resources are cloned into the new library, and the target component table
+        /// is copied, so later target changes in one do not show in the other.
         /// </summary>
         internal StyleLibraryInfo Clone()
         {
@@ -279,8 +279,10 @@ namespace Infragistics.Win.AppStyling
 
             if ( this.styleSetTargetCompTable != null )
             {
-                copy.styleSetTargetCompTable	= this.styleSetTargetCompTable;
+                copy.styleSetTargetCompTable	= (Hashtable)this.styleSetTargetCompTable.Clone();
             }
+
+            copy.defaultStyleSet	= this.defaultStyleSet;
 
             return copy;
         }
@@ -861,8 +863,9 @@ namespace Infragistics.Win.AppStyling
 			{
 				var styleSet	= (StyleSetInfo)this.styleSets[i];
 				StyleSetInfo test	= null;
+				int steps	= 0;
 				// loop checking base on style
-				for ( string basedOn = styleSet.BasedOn; this.TryGetStyleSet( basedOn, out test ); basedOn = test.BasedOn )
+				for ( string basedOn = styleSet.BasedOn; this.TryGetStyleSet( basedOn, out test ) && steps++ < count; basedOn = test.BasedOn )
 				{
 					if ( test == styleSet )
 					{

@@ -179,7 +179,8 @@ namespace Win.Tests
 			Assert.Throws<InvalidOperationException>( () => StyleManager.Load( ToStream( Library ), true ) );
 			StyleManager.Load( ToStream( Library ), false );
 
-			string circular = "<styleLibrary><styleSets><styleSet name='A' basedOn='B'/><styleSet name='B' basedOn='A'/></styleSets></styleLibrary>";
+			// C leads into the cycle without being in it, and is checked first.
+			string circular = "<styleLibrary><styleSets><styleSet name='C' basedOn='A'/><styleSet name='A' basedOn='B'/><styleSet name='B' basedOn='A'/></styleSets></styleLibrary>";
 			Assert.Throws<InvalidOperationException>( () => StyleManager.Load( ToStream( circular ), true ) );
 			StyleManager.Load( ToStream( circular ) );
 
