@@ -94,6 +94,7 @@ namespace Infragistics.Win.AppStyling
         private static ArrayList assemblyList = new ArrayList();
 
         private static readonly object AssemblyLoadSyncObject = new object();
+        private static readonly object AssemblyProcessSyncObject = new object();
 
         //
         // This block of static variables is used to hook the AssemblyLoad
@@ -1102,25 +1103,28 @@ namespace Infragistics.Win.AppStyling
 
                 // Each table is cloned, updated and swapped in whole, so readers that cast the
                 // field without a lock see either the old or the new table, never one mid-update.
-                Hashtable newRoleHierarchy = (Hashtable)((Hashtable)StyleManager.roleHierarchy).Clone();
-                StyleUtilities.UpdateRoleHierarchy(newRoleHierarchy, styles);
-                Interlocked.Exchange(ref StyleManager.roleHierarchy, newRoleHierarchy);
+                lock (AssemblyProcessSyncObject)
+                {
+                    Hashtable newRoleHierarchy = (Hashtable)((Hashtable)StyleManager.roleHierarchy).Clone();
+                    StyleUtilities.UpdateRoleHierarchy(newRoleHierarchy, styles);
+                    Interlocked.Exchange(ref StyleManager.roleHierarchy, newRoleHierarchy);
 
-                Hashtable newComponentProperties = (Hashtable)((Hashtable)StyleManager.supportedComponentProps).Clone();
-                StyleUtilities.UpdateSupportedCompProps(newComponentProperties, styles);
-                Interlocked.Exchange(ref StyleManager.supportedComponentProps, newComponentProperties);
+                    Hashtable newComponentProperties = (Hashtable)((Hashtable)StyleManager.supportedComponentProps).Clone();
+                    StyleUtilities.UpdateSupportedCompProps(newComponentProperties, styles);
+                    Interlocked.Exchange(ref StyleManager.supportedComponentProps, newComponentProperties);
 
-                Hashtable newRoleProperties = (Hashtable)((Hashtable)StyleManager.supportedRoleProps).Clone();
-                StyleUtilities.UpdateSupportedRoleProps(newRoleProperties, styles);
-                Interlocked.Exchange(ref StyleManager.supportedRoleProps, newRoleProperties);
+                    Hashtable newRoleProperties = (Hashtable)((Hashtable)StyleManager.supportedRoleProps).Clone();
+                    StyleUtilities.UpdateSupportedRoleProps(newRoleProperties, styles);
+                    Interlocked.Exchange(ref StyleManager.supportedRoleProps, newRoleProperties);
 
-                Hashtable newCustomProperties = (Hashtable)((Hashtable)StyleManager.registeredComponentProps).Clone();
-                StyleUtilities.UpdateCustomPropertyTable(newCustomProperties, styles);
-                Interlocked.Exchange(ref StyleManager.registeredComponentProps, newCustomProperties);
+                    Hashtable newCustomProperties = (Hashtable)((Hashtable)StyleManager.registeredComponentProps).Clone();
+                    StyleUtilities.UpdateCustomPropertyTable(newCustomProperties, styles);
+                    Interlocked.Exchange(ref StyleManager.registeredComponentProps, newCustomProperties);
 
-                Hashtable newSOCustomProperties = (Hashtable)((Hashtable)StyleManager.registeredSharedObjProps).Clone();
-                StyleUtilities.UpdateSharedCustomPropertyTable(newSOCustomProperties, styles);
-                Interlocked.Exchange(ref StyleManager.registeredSharedObjProps, newSOCustomProperties);
+                    Hashtable newSOCustomProperties = (Hashtable)((Hashtable)StyleManager.registeredSharedObjProps).Clone();
+                    StyleUtilities.UpdateSharedCustomPropertyTable(newSOCustomProperties, styles);
+                    Interlocked.Exchange(ref StyleManager.registeredSharedObjProps, newSOCustomProperties);
+                }
 
                 // The event is raised only after all five tables are swapped, so handlers already
                 // see the new roles and properties.
