@@ -139,9 +139,8 @@ namespace Infragistics.Win
             else
                 return obj as Appearance;
 
-            // Reached only by a LinkedAppearance without a root. Returning null here means two
-            // rootless linked appearances compare equal to each other and to any non-Appearance
-            // object, because Equals compares the two extracted roots by reference.
+            // Reached only by a LinkedAppearance without a root. Equals treats a null root as
+            // equal only to the same instance.
             return null;
         }
 
@@ -171,7 +170,7 @@ namespace Infragistics.Win
             Appearance b = ExtractRootAppearance( obj );
             // Example: linked appearances L1 and L2 that both have root R give R and R, so
             // L1.Equals(L2) is true. R.Equals(L1) is also true, because R counts as its own root.
-            return object.ReferenceEquals( a, b );
+            return null != a && object.ReferenceEquals( a, b );
         }
         #endregion // Equals
 
@@ -192,8 +191,7 @@ namespace Infragistics.Win
                 return a.GetHashCode( );
 
 			// This is reached by a plain Appearance, and by a linked appearance without a root.
-			// The rootless case uses the base hash even though Equals may treat it as equal to
-			// other rootless objects.
+			// The rootless case uses the base hash, since Equals treats it as equal only to itself.
 			return base.GetHashCode();
 		}
 

@@ -142,7 +142,7 @@ namespace Win.Tests
 			Assert.True( root.Equals( first ) );
 			Assert.Equal( root.GetHashCode(), first.GetHashCode() );
 			Assert.False( first.Equals( new LinkedAppearance( new Appearance() ) ) );
-			Assert.True( new LinkedAppearance( null ).Equals( new LinkedAppearance( null ) ) );
+			Assert.False( new LinkedAppearance( null ).Equals( new LinkedAppearance( null ) ) );
 
 			AppearanceData data = new AppearanceData();
 			AppearancePropFlags wanted = AppearancePropFlags.ForeColor | AppearancePropFlags.BackColor;
