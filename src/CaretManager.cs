@@ -79,7 +79,7 @@ namespace Infragistics.Win
 		{
 			this.UnhookControl( );
 			this.DestroyCaret( );
-			this.caretPos = InvalidRect;
+			this.control = null;
 		}
 
 		protected override void OnDispose( )
