@@ -4,8 +4,8 @@ using System.Drawing;
 namespace Infragistics.Win.FormattedLinkLabel
 {
     /// <summary>
-    /// Keyed by path and query only, so URIs that differ just in scheme, host or port share one
-    /// entry.
+    /// Keyed by scheme, host, port, path and query, so URIs that differ in any of these get
+    /// separate entries.
     /// </summary>
     internal class ImageCache
     {
@@ -14,7 +14,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
         private static object GetKey(Uri uri)
         {
-            return uri.PathAndQuery;
+            return uri.GetLeftPart(UriPartial.Query);
         }
         internal void CacheImage(Uri uri, Image img)
         {
