@@ -249,8 +249,8 @@ namespace Infragistics.Win.FormattedLinkLabel
 						out descent, out height, out maxHeight);
 
 					// Baseline is measured from the top of the character rectangle: rectangle
-					// height minus the font's line height.
-					textBaseLine = result.Height - height;
+					// height minus the font's descent.
+					textBaseLine = result.Height - descent;
 				}
 				finally
 				{
