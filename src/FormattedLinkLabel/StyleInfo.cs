@@ -1088,9 +1088,9 @@ namespace Infragistics.Win.FormattedLinkLabel
 				case ATTRIBUTE_BORDER_SIDES:
 					{ 
 						String[] s = Parser.SplitString( value );
-						// An empty list of sides yields All. Otherwise flags accumulate from
-						// nothing.
-						BorderSides f = BorderSides.All;
+						// A null value clears the sides. An empty list of sides yields All.
+						// Otherwise flags accumulate from nothing.
+						BorderSides f = ( value == null ) ? BorderSides.Default : BorderSides.All;
 						if ( s != null && s.Length > 0 )
 						{ 
 							f = BorderSides.Default;
