@@ -215,7 +215,7 @@ namespace Infragistics.Win
 				if ( (AccessibleRole)(-1) != role )
 					return role;
 				else
-					return System.Windows.Forms.AccessibleRole.None;
+					return base.Role;
 			}
 		}
 
