@@ -1151,7 +1151,7 @@ namespace Infragistics.Win.UltraImageEditor
 			if ( this.ultraScrollBar1 != null )
 			{
 				// Check if the mouse is over the control 
-				if ( this.Bounds.Contains(e.X, e.Y) )
+				if ( this.ClientRectangle.Contains(e.X, e.Y) )
 				{
 					// One wheel notch moves one row, whatever the delta size; the value is clamped
 					// by MaximumDragValue, not Maximum.
