@@ -191,10 +191,10 @@ namespace Infragistics.Win.UltraWinEditors
 
 			EmbeddableUIElementBase elem = this.HighestEditorElement;
 
-			// Outside edit mode a click throws, unless the owner asks for editor button events to
+			// Outside edit mode a click is ignored, unless the owner asks for editor button events to
 			// be raised anyway.
 			if (Button.Editor.IsInEditMode == false && elem != null && elem.Owner.AlwaysRaiseEditorButtonEvents(elem.OwnerContext) == false)
-				throw new System.NotSupportedException("The editor must be in edit mode.");
+				return;
 			
 			SpinButtonItem item;
 			switch (buttonType)

@@ -101,7 +101,7 @@ namespace Win.Tests
 		}
 
 		[Fact]
-		public void SpinEditorButtonOutsideEditModeThrowsUnlessOwnerAsks()
+		public void SpinEditorButtonOutsideEditModeIsIgnoredUnlessOwnerAsks()
 		{
 			SpinHostElement element;
 			SpinEditorButton button;
@@ -112,7 +112,8 @@ namespace Win.Tests
 			using ( TestHost host = SpinHost( Orientation.Vertical, out element, out button, out editor, out owner ) )
 			{
 				button.Click += ( sender, e ) => clicks++;
-				Assert.Throws<NotSupportedException>( () => TestHost.ClickAt( host, 8, 24 ) );
+				TestHost.ClickAt( host, 8, 24 );
+				Assert.Equal( 0, clicks );
 
 				owner.AlwaysRaise = true;
 				TestHost.ClickAt( host, 8, 24 );
