@@ -2390,8 +2390,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 			switch ( viewStyle )
 			{
 				case ScrollBarViewStyle.Office2007:
-					if ( !appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) &&
-						( requestedProps & AppearancePropFlags.BackColor ) != 0 )
+					if ( !appearance.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) &&
+						( requestedProps & AppearancePropFlags.ForeColor ) != 0 )
 					{
 						if ( Office2007ColorTable.ColorScheme == Office2007ColorScheme.Blue )
 						{
@@ -2486,8 +2486,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 					break;
 				case ScrollBarViewStyle.Outlook2007:
 
-					if ( !appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) && 
-						( requestedProps & AppearancePropFlags.BackColor ) != 0 )
+					if ( !appearance.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) && 
+						( requestedProps & AppearancePropFlags.ForeColor ) != 0 )
 					{
 						// The Outlook2007 buttons share the track's gradient colours, so they
 						// blend into the track.
@@ -3053,6 +3053,9 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			// save value so we don't doa property change since they are the same anyway
 			clone.showMinMaxButtons = this.showMinMaxButtons;
+			clone.viewStyle = this.viewStyle;
+			clone.minimumThumbWidth = this.minimumThumbWidth;
+			clone.minimumThumbHeight = this.minimumThumbHeight;
 
 			// This goes through the setter. The clone starts at Default, so an equal value raises
 			// no notification.
