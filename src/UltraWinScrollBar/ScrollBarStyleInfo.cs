@@ -76,7 +76,7 @@ namespace Infragistics.Win.UltraWinScrollBar
             get
             {
                 return null != componentRole 
-                    && ( componentRole.StyleManager != styleManager || styleManagerVersion != styleManager.Version );
+                    && ( componentRole.StyleManager != styleManager || ( null != styleManager && styleManagerVersion != styleManager.Version ) );
             }
         }
 
