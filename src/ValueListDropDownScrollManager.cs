@@ -213,9 +213,9 @@ namespace Infragistics.Win
 					int mruItemCount = this.control.MRUItems.Count;
 				}
 
-				// Maximum is at least 1 even for zero or one item, for example 0 items give 1 and
+				// Maximum is the last item index and never below 0, for example 0 items give 0 and
 				// 5 items give 4.
-				int max = Math.Max( itemCount - 1, 1 );
+				int max = Math.Max( itemCount - 1, 0 );
 
 				this.VScrollBarInfo.SmallChange = 1;
 
