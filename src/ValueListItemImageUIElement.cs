@@ -38,8 +38,7 @@ namespace Infragistics.Win
 			// The element's current Rect is used, so scaling depends on the rectangle at the time
 			// of the call.
 			System.Drawing.Size imageAreaSize = this.Rect.Size;
-			if ( imgSize.Width > imageAreaSize.Width || imgSize.Height > imageAreaSize.Height )
-				this.Scaled				= true;
+			this.Scaled					= imgSize.Width > imageAreaSize.Width || imgSize.Height > imageAreaSize.Height;
 			// ------------------------------------------------------------------------
 
 			// Use the value list's ImageTransparentColor to make certain
