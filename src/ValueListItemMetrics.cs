@@ -373,7 +373,7 @@ namespace Infragistics.Win
 
 					// Add the image padding to the width of the value list and set the width
 					//
-					size.Width			+= imageSize.Width;
+					size.Width			+= imageSize.Width + ValueListItemMetrics.imagePadding.Width * 2;
 
 					// Set the height to the max height if the image is bigger
 					//
