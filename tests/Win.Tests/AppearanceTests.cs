@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J8: appearances.
+	// Appearances.
 	public class AppearanceTests
 	{
 		[Fact]

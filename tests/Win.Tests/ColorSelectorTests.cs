@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J23: the colour selector.
+	// The colour selector.
 	public class ColorSelectorTests
 	{
 		private class Selector : ColorSelector

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J7: change notification through UltraComponentBase.
+	// Change notification through UltraComponentBase.
 	public class ComponentNotificationTests
 	{
 		private enum TestPropIds { Outer, Inner }

@@ -1,4 +1,4 @@
-// J22: drop-down resize.
+// Drop-down resize.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

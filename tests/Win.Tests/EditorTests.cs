@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J14 (editor buttons), J18: the embeddable editor framework and its helpers.
+	// Editor buttons, and the embeddable editor framework and its helpers.
 	public class EditorTests
 	{
 		internal class TestOwner : EmbeddableEditorOwnerBase

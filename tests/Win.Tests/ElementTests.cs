@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J9: an element tree in a caller's control.
+	// An element tree in a caller's control.
 	public class ElementTests
 	{
 		internal class BoxElement : UIElement

@@ -1,4 +1,4 @@
-// J17: the formatted-text editor.
+// The formatted-text editor.
 using System;
 using System.Drawing;
 using System.Reflection;

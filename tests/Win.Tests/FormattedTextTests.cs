@@ -1,4 +1,4 @@
-// J15 (parse formatted text) and J16 (show formatted text and click links).
+// Parsing formatted text, and showing it and clicking its links.
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
@@ -105,7 +105,7 @@ namespace Win.Tests
 
 		#endregion // Helpers
 
-		#region J15 Parse
+		#region Parse
 
 		[Fact]
 		public void ParsedValueGivesMarkupBackAndPlainText()
@@ -203,9 +203,9 @@ namespace Win.Tests
 			Assert.Equal( "-1", fontSize.ConvertTo( fontSize.ConvertFrom( "-1" ), typeof( string ) ) );
 		}
 
-		#endregion // J15 Parse
+		#endregion // Parse
 
-		#region J16 Show
+		#region Show
 
 		[Fact]
 		public void LabelDrawsLinkAndClickRaisesLinkClickedAndVisits()
@@ -343,6 +343,6 @@ namespace Win.Tests
 			}
 		}
 
-		#endregion // J16 Show
+		#endregion // Show
 	}
 }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J10: check box and radio button glyphs.
+	// Check box and radio button glyphs.
 	public class GlyphTests
 	{
 		private static Bitmap Strip( int rows )

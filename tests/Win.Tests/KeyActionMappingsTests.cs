@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J1: the formatted link editor's key -> action mappings.
+	// The formatted link editor's key -> action mappings.
 	public class KeyActionMappingsTests
 	{
 		private static FormattedLinkEditorAction[] Actions( KeyActionMappingBase[] mappings )

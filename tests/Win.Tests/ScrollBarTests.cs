@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J12, J13: the scroll bar look and the scroll bar control.
+	// The scroll bar look and the scroll bar control.
 	[Collection( "StyleManager" )]
 	public class ScrollBarTests
 	{

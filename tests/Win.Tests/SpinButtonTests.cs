@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J14: spin buttons in an element tree.
+	// Spin buttons in an element tree.
 	public class SpinButtonTests
 	{
 		private class CountingSpin : SpinButtonUIElement

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J6: a stylable component manager and the controls it manages.
+	// A stylable component manager and the controls it manages.
 	[Collection( "StyleManager" )]
 	public class StylableComponentTests : IDisposable
 	{

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J4: authoring a style library and saving it.
+	// Authoring a style library and saving it.
 	[Collection( "StyleManager" )]
 	public class StyleLibraryTests : IDisposable
 	{

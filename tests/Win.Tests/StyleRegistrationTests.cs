@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J3 (the library's own role metadata), J5 (standard controls behind the licence), J20 (role inspector).
+	// The library's own role metadata, standard controls behind the licence, and the role inspector.
 	[Collection( "StyleManager" )]
 	public class StyleRegistrationTests : IDisposable
 	{

@@ -51,7 +51,7 @@ namespace Win.Tests
 		protected override void OnStyleChanged() { this.Changes++; }
 	}
 
-	// J2, J3: the style library schema, loading a library and resolving roles from it.
+	// The style library schema, loading a library and resolving roles from it.
 	[Collection( "StyleManager" )]
 	public class StylingTests : IDisposable
 	{

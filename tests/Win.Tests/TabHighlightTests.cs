@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J24: the highlight of a hot-tracked tab.
+	// The highlight of a hot-tracked tab.
 	public class TabHighlightTests
 	{
 		private class Tab : ITabItem, ITabProvider

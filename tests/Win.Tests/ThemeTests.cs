@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J11: theme items.
+	// Theme items.
 	public class ThemeTests
 	{
 		[Fact]

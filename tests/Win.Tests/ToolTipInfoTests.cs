@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J19: tool-tip settings.
+	// Tool-tip settings.
 	public class ToolTipInfoTests
 	{
 		[Fact]

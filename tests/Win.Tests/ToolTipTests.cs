@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J19: the tool-tip window.
+	// The tool-tip window.
 	public class ToolTipTests
 	{
 		private static Bitmap Snapshot( Control control )

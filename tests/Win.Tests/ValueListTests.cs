@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Win.Tests
 {
-	// J21: the value-list drop-down.
+	// The value-list drop-down.
 	public class ValueListTests
 	{
 		private class ListOwner : Control, IValueListOwner
