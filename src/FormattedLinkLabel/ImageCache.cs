@@ -45,7 +45,7 @@ namespace Infragistics.Win.FormattedLinkLabel
             object key = GetKey( uri );
 			if ( table.ContainsKey( key ) )
 			{
-				img = (Image)table[GetKey(uri)];
+				img = (Image)table[key];
 				return true;
 			}
 			
