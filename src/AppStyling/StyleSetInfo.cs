@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.IO;
 using System.Xml;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling.Runtime;
@@ -207,8 +208,8 @@ using Infragistics.Win.AppStyling.Runtime;
 
 		internal StyleSetInfo Clone( StyleLibraryInfo owner )
 		{
-			// Tables that were already parsed are not copied. The clone keeps unparsedValue and
-			// target components, so its contents come from the XML text.
+			// The clone keeps unparsedValue and target components, so its contents come from the
+			// XML text. Contents already parsed, or added in code, are written out as that text.
 			StyleSetInfo result = new StyleSetInfo( owner );
 
 			result.basedOn			= this.basedOn;
@@ -226,6 +227,20 @@ using Infragistics.Win.AppStyling.Runtime;
 			//
 			if ( null != this.targetComponents )
 				result.targetComponents = (IGStringCollection)this.targetComponents.Clone( );
+
+			if ( null == this.unparsedValue )
+			{
+				StringWriter text = new StringWriter( );
+				XmlTextWriter writer = new XmlTextWriter( text );
+				this.Save( new StyleSaveInfo( writer, true, StyleLibraryCategories.StyleSets ), this.name );
+				writer.Flush( );
+
+				XmlTextReader reader = new XmlTextReader( new StringReader( text.ToString( ) ) );
+				reader.MoveToContent( );
+				string contents = reader.ReadInnerXml( );
+				if ( contents.Length > 0 )
+					result.unparsedValue = contents;
+			}
 
 			return result;
 		}

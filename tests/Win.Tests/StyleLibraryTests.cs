@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
@@ -71,6 +72,15 @@ namespace Win.Tests
 			Assert.Equal( Color.Red, copied.Appearance.BackColor );
 			Assert.Equal( "Warm", copied.Resources[ 0 ].Name );
 			Assert.Equal( UIElementButtonStyle.Flat, copy.StyleSets[ "Blue" ].RoleStyles[ "TestButton" ].ButtonStyle );
+
+			// The authored library holds its style sets already parsed; a clone keeps their contents.
+			BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			object info = typeof( ApplicationStyleLibrary ).GetProperty( "Info", flags ).GetValue( library, null );
+			object cloneInfo = info.GetType().GetMethod( "Clone", flags ).Invoke( info, null );
+			ApplicationStyleLibrary clone = new ApplicationStyleLibrary();
+			typeof( ApplicationStyleLibrary ).GetMethod( "Load", flags, null, new Type[] { info.GetType() }, null ).Invoke( clone, new object[] { cloneInfo } );
+			Assert.Equal( Color.Red, clone.StyleSets[ "Blue" ].RoleStyles[ "TestButton" ].States[ RoleState.Normal ].Appearance.BackColor );
+			Assert.Equal( 3, clone.StyleSets[ "Blue" ].ComponentStyles[ "TestHost" ].CustomProperties[ "Size" ] );
 		}
 
 		[Fact]
